@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; Start and Update are empty.
+/// </summary>
+public class CardController : MonoBehaviour {
+
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,81 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using System.Collections.Generic; //List
+using DG.Tweening;
+
+/// <summary>
+/// Cycles the sprites loaded for its pattern type onto this object's Image, one frame every
+/// timeDelay seconds.
+/// </summary>
+public class cardPatternShow : MonoBehaviour {
+
+	public WinningPatternType winPatternType;
+	private Image cardPreview ;
+	private Sprite[] startSprits;
+	public float timeDelay = 0.3f;
+	private int currentIndex = -1;
+	private Text bingoRemainShower;
+
+	// Use this for initialization
+	void Start () {
+		cardPreview = gameObject.GetComponent<Image>();
+		LoadWinPatternsFromResource();
+		StartPatternSequence ();
+	}
+
+	void OnEnable()
+	{
+		StartPatternSequence ();
+	}
+	
+	 public void StartPatternSequence()
+	{
+		StartCoroutine (Example());
+	}
+
+	/// <summary>
+	/// Each run waits, shows the next frame and starts a fresh copy of itself, so one loop runs
+	/// until the object is disabled; every StartPatternSequence call adds another loop.
+	/// </summary>
+	IEnumerator Example() {
+		yield return new WaitForSeconds(timeDelay);
+		currentIndex++;
+		// Wraps to the first sprite, so with 4 sprites the index goes 0,1,2,3,0.
+		if (currentIndex >= startSprits.Length) {
+			currentIndex = 0;
+		}
+		cardPreview.sprite = startSprits[currentIndex];
+		StartCoroutine (Example ());
+	}
+
+	
+
+	public void LoadWinPatternsFromResource() {
+		switch (winPatternType) {
+			
+		case WinningPatternType.Horizontal:
+			//pattern sprite loading
+			startSprits = Resources.LoadAll<Sprite>("Card_Patterns/horizontal");
+			break;
+		case WinningPatternType.Vertical:
+			//winning pattern Vertical
+			startSprits = Resources.LoadAll<Sprite>("Card_Patterns/vertical/");
+			break;
+		case WinningPatternType.DiagoCorner:
+			//winning pattern diagoCorner
+			startSprits = Resources.LoadAll<Sprite>("Card_Patterns/diagoCorner");
+			break;
+		case WinningPatternType.other:
+			//winning pattern other
+			startSprits = Resources.LoadAll<Sprite>("Card_Patterns/others");
+			break;
+			
+		// None leaves startSprits unset, and the sequence then reads a null array.
+		case WinningPatternType.None:
+			
+			//winning pattern None
+			break;
+		}
+	}
+}
