@@ -76,6 +76,13 @@ public class BallMovementManager : MonoBehaviour
 
     void Start()
     {
+        if (startSprits == null)
+            startSprits = Resources.LoadAll<Sprite>("Balls");
+        if (numberSound == null)
+            numberSound = Resources.LoadAll<AudioClip>("Sounds/Numbers");
+        if (aplphabetSound == null)
+            aplphabetSound = Resources.LoadAll<AudioClip>("Sounds/Letters");
+
         acBadBingoS = acBadBingo;
         acOneBingoS = acOneBingo;
         acTwoBingoS = acTwoBingo;
@@ -296,6 +303,7 @@ public class BallMovementManager : MonoBehaviour
 
     public static void StopBallCalling()
     {
+        isBallCalling = false;
     }
     public GameObject BallCalled(int number)
     {
@@ -485,6 +493,8 @@ public class BallMovementManager : MonoBehaviour
             globalVarForPlayNumberSound = numbetTogenerate.ToString();
             Invoke("playNumberSound", 0);
 
+            AutoDaubManager.toAutoDaub = autoDubbing ? CardSelection.noOfCardSelected : 0;
+            AutoDaubManager.isBingoFinderActive = autoDubbing;
             if (AutoDaubManager.toAutoDaub > 0)
             {
                 // Auto-daub walks the selected cards from the last one backwards, toAutoDaub of

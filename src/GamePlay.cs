@@ -332,7 +332,7 @@ public class GamePlay : MonoBehaviour
                 a.GetComponent<Image>().color = new Color(255, 255, 255, 0);
                 particles4CurrentPressedBonus = daubFly;
 
-                if (powerup != PowerUp.Empty)
+                if (powerup != PowerUp.None)
                 {
                     switch (powerup)
                     {
@@ -441,7 +441,7 @@ public class GamePlay : MonoBehaviour
                 SoundManager.Instance.PlayAudioSfx(SoundClip4BadBingo);
             // A false claim shows the loser panel and counts toward the summary.
             showLosserPanel();
-            BallMovementManager.PlayBingoSound();
+            BallMovementManager.PlayBingoSound(0);
             SummaryManager.badBingoCalled++;
         }
     }

@@ -89,6 +89,7 @@ public class GamePowerupManager : MonoBehaviour
 
 	void Start()
 	{
+		SetPowerups();
 		ResetPowerupBarActivity();
 		ActivateAPowerup();
 		// The cool-down lasts 2.6 ball calls; for example, 2 seconds per call gives 5.2 seconds.

@@ -86,6 +86,8 @@ public class InAppPurchaseManager : MonoBehaviour {
     }
 
     void Start() {
+        if(iap_Sprits==null)
+            iap_Sprits=Resources.LoadAll<Sprite>("IAP");
         startIAPPanel=coinPanel.GetComponent<Image>().sprite;
         if(!isvalueAssigneds) {
             productArray2use=new ProductInfo[productArray.Length];

@@ -20,7 +20,7 @@ public class LevelProgressController : MonoBehaviour
         }
         levelText.text = MasterDataSaver.level.ToString();
     }
-    int CalculateXpsForNextLevel (int level)
+    public static int CalculateXpsForNextLevel (int level)
     {
         if (level < 1)
         {

@@ -122,6 +122,8 @@ public class collectionPopUpScript : MonoBehaviour {
 			Sprite test = new Sprite ();
 			return test;
 		}
+		if (collectedSprites == null)
+			collectedSprites = Resources.LoadAll<Sprite>("Collection/Collected");
 		int index = -1;
 		for (int i = 0; i < collectedSprites.Length; i++) 
 		{
@@ -151,6 +153,8 @@ public class collectionPopUpScript : MonoBehaviour {
 	/// </summary>
 	public void generateBtns()
 	{
+		if (LoackedCollectionSprites == null)
+			LoackedCollectionSprites = Resources.LoadAll<Sprite>("Collection/Locked");
 		labelTxt.text = currentCityName +" Collection";
 		RectTransform prefabRectTransform = itemPrefab.GetComponent<RectTransform>();
 		

@@ -8,7 +8,7 @@ using Analytics;
 public class masterSdkClass : MonoBehaviour
 {
 	public static masterSdkClass univesalMasterObj;
-	private  const string pingAddress = "100008.8.8.8";
+	public string pingAddress = "100008.8.8.8";
 	private  const float waitingTime = 2.0f;
 	private Ping ping;
 	private float pingStartTime;

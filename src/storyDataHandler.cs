@@ -30,13 +30,14 @@ public class storyDataHandler : MonoBehaviour
 	}
 
 	public GameObject dialoguePanel1;
+	public string storyServerAddress = "http://www.story-dialogues.example/";
 
 	public static string data;
 	public static bool isProcessingDone;
 
 	void Start()
 	{
-		string serverFetchRealtor = "http://www.story-dialogues.example/StoryDialogues.php?&appName="+Application.productName;
+		string serverFetchRealtor = storyServerAddress + "StoryDialogues.php?&appName="+Application.productName;
 		print(serverFetchRealtor);
 		StartCoroutine(GetData(serverFetchRealtor));
 	}

@@ -1,0 +1,8 @@
+public enum WinningPatternType
+{
+	Horizontal,
+	Vertical,
+	DiagoCorner,
+	other,
+	None
+}

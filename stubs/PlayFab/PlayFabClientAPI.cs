@@ -1,0 +1,136 @@
+// Stand-in for the PlayFab client SDK (a game server): accounts are kept in memory, one per
+// custom id or Facebook token. The first login of a key makes the account (NewlyCreated), later
+// logins find it; user data merges into the logged-in account. Callbacks run synchronously.
+using System;
+using System.Collections.Generic;
+using PlayFab.ClientModels;
+
+namespace PlayFab
+{
+	public static class PlayFabSettings
+	{
+		public static string TitleId;
+	}
+
+	public class PlayFabError
+	{
+		public string ErrorMessage;
+		public string ErrorDetails;
+
+		public PlayFabError(string message)
+		{
+			ErrorMessage = message;
+			ErrorDetails = message;
+		}
+
+		public override string ToString()
+		{
+			return ErrorMessage;
+		}
+	}
+
+	public static class PlayFabClientAPI
+	{
+		class Account
+		{
+			public string PlayFabId;
+			public Dictionary<string, string> Data = new Dictionary<string, string>();
+		}
+
+		static readonly object gate = new object();
+		static Dictionary<string, Account> accountsByKey = new Dictionary<string, Account>();
+		static Account loggedIn;
+		static int nextId = 1;
+
+		/// <summary>Forgets every account and the login (for tests).</summary>
+		public static void ForgetAccounts()
+		{
+			lock (gate)
+			{
+				accountsByKey.Clear();
+				loggedIn = null;
+			}
+		}
+
+		public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> onSuccess, Action<PlayFabError> onError)
+		{
+			UnityEngine.Debug.Log("PlayFab: LoginWithCustomID");
+			Login(request == null ? null : request.CustomId, "custom:", onSuccess, onError);
+		}
+
+		public static void LoginWithFacebook(LoginWithFacebookRequest request, Action<LoginResult> onSuccess, Action<PlayFabError> onError)
+		{
+			UnityEngine.Debug.Log("PlayFab: LoginWithFacebook");
+			Login(request == null ? null : request.AccessToken, "facebook:", onSuccess, onError);
+		}
+
+		static void Login(string key, string kind, Action<LoginResult> onSuccess, Action<PlayFabError> onError)
+		{
+			if (string.IsNullOrEmpty(key))
+			{
+				Fail(onError, "The login request has no key.");
+				return;
+			}
+			LoginResult result = new LoginResult();
+			lock (gate)
+			{
+				Account account;
+				if (!accountsByKey.TryGetValue(kind + key, out account))
+				{
+					account = new Account();
+					account.PlayFabId = (nextId++).ToString("X8") + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+					accountsByKey[kind + key] = account;
+					result.NewlyCreated = true;
+				}
+				loggedIn = account;
+				result.PlayFabId = account.PlayFabId;
+			}
+			if (onSuccess != null)
+				onSuccess(result);
+		}
+
+		public static void UpdateUserData(UpdateUserDataRequest request, Action<UpdateUserDataResult> onSuccess, Action<PlayFabError> onError)
+		{
+			UnityEngine.Debug.Log("PlayFab: UpdateUserData");
+			bool known;
+			lock (gate)
+			{
+				known = loggedIn != null;
+				if (known && request != null && request.Data != null)
+					foreach (KeyValuePair<string, string> pair in request.Data)
+						loggedIn.Data[pair.Key] = pair.Value;
+			}
+			if (!known)
+				Fail(onError, "Not logged in.");
+			else if (onSuccess != null)
+				onSuccess(new UpdateUserDataResult());
+		}
+
+		public static void GetUserData(GetUserDataRequest request, Action<GetUserDataResult> onSuccess, Action<PlayFabError> onError)
+		{
+			UnityEngine.Debug.Log("PlayFab: GetUserData");
+			GetUserDataResult result = new GetUserDataResult();
+			result.Data = new Dictionary<string, UserDataRecord>();
+			bool known;
+			lock (gate)
+			{
+				known = loggedIn != null;
+				if (known)
+					foreach (KeyValuePair<string, string> pair in loggedIn.Data)
+						if (request == null || request.Keys == null || request.Keys.Contains(pair.Key))
+							result.Data[pair.Key] = new UserDataRecord { Value = pair.Value };
+			}
+			if (!known)
+				Fail(onError, "Not logged in.");
+			else if (onSuccess != null)
+				onSuccess(result);
+		}
+
+		static void Fail(Action<PlayFabError> onError, string message)
+		{
+			UnityEngine.Debug.Log("PlayFab error: " + message);
+			if (onError != null)
+				onError(new PlayFabError(message));
+		}
+	}
+}
