@@ -78,6 +78,7 @@ public static class Host
 	/// <summary>Presses the active Button at that path, or the OnGUI button with that label, then runs a frame.</summary>
 	public static bool Click(string path)
 	{
+		PlayerLoop.RunStarts();
 		GameObject target = Screen().FirstOrDefault(o => PathOf(o) == path && o.GetComponent<Button>() != null);
 		if (target != null)
 		{

@@ -36,7 +36,7 @@ public static partial class Scenes
 		social.blankProfilePic = new Texture2D(128, 128) { name = "blankProfilePic" };
 		var story = new GameObject("storyDataHandler").AddComponent<storyDataHandler>();
 		story.storyServerAddress = storyServer;
-		story.dialoguePanel1 = Ui.Prefab("dialoguePanel");
+		story.dialoguePanel1 = Ui.KeptPrefab("dialoguePanel");
 		Ui.Picture("background", story.dialoguePanel1.transform, "dialogueBackground");
 		Ui.Label("Text", story.dialoguePanel1.transform, string.Empty);
 		if (Object.FindObjectOfType<simulatorScript>() == null) new GameObject("simulatorScript").AddComponent<simulatorScript>();

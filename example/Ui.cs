@@ -4,11 +4,11 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The plainest way to lay out a scene in code: named UI objects, placeholder art and sounds, and
-/// prefabs kept out of the screen under one inactive holder that lives across scene loads.
+/// prefabs kept out of the screen under inactive holders.
 /// </summary>
 public static class Ui
 {
-	static GameObject assets;
+	static GameObject sceneAssets, keptAssets;
 
 	public static GameObject Node(string name, Transform parent)
 	{
@@ -58,16 +58,21 @@ public static class Ui
 
 	public static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 
-	/// <summary>A prefab: an active object under the inactive holder, so only its copies show and run.</summary>
-	public static GameObject Prefab(string name)
+	/// <summary>A prefab of the scene: an active object under an inactive holder, so only its copies show and run.</summary>
+	public static GameObject Prefab(string name) { return Node(name, Holder(ref sceneAssets, false).transform); }
+
+	/// <summary>A prefab a kept object uses, living across scene loads.</summary>
+	public static GameObject KeptPrefab(string name) { return Node(name, Holder(ref keptAssets, true).transform); }
+
+	static GameObject Holder(ref GameObject holder, bool kept)
 	{
-		if (assets == null)
+		if (holder == null)
 		{
-			assets = new GameObject("(prefabs)");
-			assets.SetActive(false);
-			Object.DontDestroyOnLoad(assets);
+			holder = new GameObject("(prefabs)");
+			holder.SetActive(false);
+			if (kept) Object.DontDestroyOnLoad(holder);
 		}
-		return Node(name, assets.transform);
+		return holder;
 	}
 
 	public static void Camera()

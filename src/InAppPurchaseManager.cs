@@ -53,6 +53,12 @@ public class InAppPurchaseManager : MonoBehaviour {
         UM_InAppPurchaseManager.instance.Init();
     }
 
+    void OnDestroy() {
+        UM_InAppPurchaseManager.OnBillingConnectFinishedAction -= OnBillingConnectFinishedAction;
+        UM_InAppPurchaseManager.OnPurchasesRestoreFinishedAction -= OnPurchasesRestoreFinishedAction;
+        UM_InAppPurchaseManager.OnPurchaseFlowFinishedAction -= OnPurchaseFlowFinishedAction;
+    }
+
     void OnPurchasesRestoreFinishedAction(UM_BaseResult result) {
         if(result.IsSucceeded) {
             if(IapInfo!=null) IapInfo.text+=";;; OnPurchasesRestoreFinishedAction success";

@@ -42,7 +42,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object, timer and coroutine, and starts the clock at 0 (for a fresh run).</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
+			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
 			objects.Clear(); components.Clear(); pending.Clear(); invocations.Clear(); routines.Clear(); doomed.Clear(); updaters.Clear();
 			deferred = 0; time = 0; FrameCount = 0; sceneToLoad = null; sceneLoaded = false; QuitRequested = false;
 			Time.timeScale = 1f;
@@ -90,12 +90,7 @@ namespace UnityEngine
 			FrameCount++;
 			Time.deltaTime = FrameStep * Time.timeScale;
 			time += Time.deltaTime;
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour b && b.awoken && !b.started && !b.destroyed && b.isActiveAndEnabled)
-				{
-					b.started = true;
-					Call(b, "Start");
-				}
+			RunStarts();
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour b && b.started && !b.destroyed && b.isActiveAndEnabled) Call(b, "Update");
 			RunInvocations();
@@ -118,6 +113,17 @@ namespace UnityEngine
 				sceneToLoad = null;
 				LoadScene(name);
 			}
+		}
+
+		/// <summary>Calls Start on each script that is due its first Update (the host does it before a click).</summary>
+		public static void RunStarts()
+		{
+			foreach (Component c in components.ToArray())
+				if (c is MonoBehaviour b && b.awoken && !b.started && !b.destroyed && b.isActiveAndEnabled)
+				{
+					b.started = true;
+					Call(b, "Start");
+				}
 		}
 
 		internal static void Register(GameObject go) { objects.Add(go); }
