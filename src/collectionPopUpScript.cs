@@ -148,11 +148,13 @@ public class collectionPopUpScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Builds 25 item buttons in the panel, shows the locked sprite on each, then swaps in the
+	/// Replaces the panel's items with 25 item buttons, shows the locked sprite on each, then swaps in the
 	/// collected sprite for every letter this room has.
 	/// </summary>
 	public void generateBtns()
 	{
+		foreach (Transform oldItem in parentPanel.transform)
+			Destroy(oldItem.gameObject);
 		if (LoackedCollectionSprites == null)
 			LoackedCollectionSprites = Resources.LoadAll<Sprite>("Collection/Locked");
 		labelTxt.text = currentCityName +" Collection";

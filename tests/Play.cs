@@ -32,6 +32,7 @@ public static class Play
 		UnionAssets.FLE.UM_InAppPurchaseManager.AnswerPaid = false;
 		simulatorScript.isSimulating = false;
 		ScrollSystem4LevelUnlock.levelName = null;
+		CallListGenerator.isTutOn = false;
 		Log.Clear();
 		if (!listening) Application.logMessageReceived += (line, stack, type) => Log.Add(line);
 		listening = true;
@@ -66,5 +67,18 @@ public static class Play
 		Click("canvasMain/guestLoginBtn");
 		Wait(0.2f);
 		InScene("levelSelectionScene");
+	}
+
+	/// <summary>Logs in as a guest at that level, plays the first room with that many cards and waits for the first ball.</summary>
+	public static void ToRound(int cards, int level = 4)
+	{
+		Guest();
+		MasterDataSaver.level = level;
+		Click("canvasMain/playBtn");
+		Wait(0.1f);
+		InScene("cardSelection");
+		Click("canvasMain/card" + cards + "Btn");
+		Wait(0.3f);
+		InScene("playScene_4card");
 	}
 }

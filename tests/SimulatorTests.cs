@@ -1,0 +1,70 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SimulatorTests
+{
+	[Fact]
+	public void TheSimulatorPlaysRoundsByItselfUntilStopped()
+	{
+		Play.Start();
+		MasterDataSaver.nXps = 39;
+		Play.Click("canvasMain/simulatorBtn");
+		Play.Wait(150);
+		simulatorScript simulator = Object.FindObjectOfType<simulatorScript>();
+		Assert.True(simulator.simulator_iterationNumber >= 2);
+		Assert.Contains("iteration " + simulator.simulator_iterationNumber, GUI.Buttons);
+		Assert.True(MasterDataSaver.cardsPlayed >= 2);
+		Assert.DoesNotContain(Play.Log, line => line.StartsWith("ERROR"));
+
+		string scores = Path.Combine(Application.persistentDataPath, "simulatorScores.txt");
+		Assert.Equal(MasterDataSaver.level - 1, File.ReadAllLines(scores).Length);
+		Assert.StartsWith("level 2,", File.ReadAllLines(scores)[0]);
+
+		Play.Click("stop Simulation");
+		Assert.False(simulatorScript.isSimulating);
+		Play.Wait(1);
+		Assert.Empty(GUI.Buttons);
+	}
+
+	[Fact]
+	public void CardsUnlockOneALevelUpToFour()
+	{
+		Play.Start();
+		MasterDataSaver.level = 2;
+		Assert.Equal(new[] { 1, 2 }, Enumerable.Range(0, 100).Select(i => simulatorScript.GetRandomUnlockedCards()).Distinct().OrderBy(n => n));
+		MasterDataSaver.level = 9;
+		Assert.Equal(new[] { 1, 2, 3, 4 }, Enumerable.Range(0, 100).Select(i => simulatorScript.GetRandomUnlockedCards()).Distinct().OrderBy(n => n));
+	}
+
+	[Fact]
+	public void TheScreenHelpersShowTheirEffects()
+	{
+		Play.Start();
+		Play.Guest();
+		Transform room = Play.Find("canvasMain/roomImage").transform;
+		float turn = room.rotation.z;
+		Play.Wait(0.5f);
+		Assert.True(room.rotation.z < turn);
+
+		Play.Click("canvasMain/playBtn");
+		Play.Wait(0.1f);
+		string[] frames = Enumerable.Range(0, 4).Select(i => { Play.Wait(0.2f); return Play.Find("canvasMain/patterns/horizontal").GetComponent<UnityEngine.UI.Image>().sprite?.name; }).ToArray();
+		Assert.True(frames.Distinct().Count() > 1);
+		MultipleCardManager cards = Object.FindObjectOfType<MultipleCardManager>();
+		Play.Click("canvasMain/showCard2Btn");
+		Assert.Equal(16f, cards.card2.transform.localPosition.y);
+		Assert.Equal(-500f, cards.card1.transform.localPosition.y);
+
+		CallListGenerator.isTutOn = true;
+		Play.Click("canvasMain/card1Btn");
+		Play.Wait(0.3f);
+		Assert.Equal("0_0_5", Play.Find("canvasMain/singleCardPanel/card0/parentPanel").transform.GetChild(0).name);
+		pwrupStarAnimationScript star = Object.FindObjectOfType<pwrupStarAnimationScript>();
+		star.startFlashing();
+		Assert.Equal(1, star.GetComponent<Animator>().GetInteger("pwrAnimFlag"));
+		star.stopFlashing();
+		Assert.Equal(0, star.GetComponent<Animator>().GetInteger("pwrAnimFlag"));
+	}
+}
