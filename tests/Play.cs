@@ -33,6 +33,7 @@ public static class Play
 		simulatorScript.isSimulating = false;
 		ScrollSystem4LevelUnlock.levelName = null;
 		CallListGenerator.isTutOn = false;
+		typeof(GamePowerupManager).GetField("powerupActSeq", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, "0");
 		Log.Clear();
 		if (!listening) Application.logMessageReceived += (line, stack, type) => Log.Add(line);
 		listening = true;
