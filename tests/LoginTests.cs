@@ -70,8 +70,10 @@ public class LoginTests
 		Play.Wait(0.2f);
 		Play.InScene("levelSelectionScene");
 		Assert.True(MasterDataSaver.isPlayFabLoggedIn);
+		socialMediaManager.univesalSMMObj.intitalizeFb();
+		Assert.Contains("(existing account)", Play.Log);
 
-		socialMediaManager.univesalSMMObj.doFbLogOut();
+		Play.Click("canvasMain/fbLogoutBtn");
 		Play.Wait(0.2f);
 		Play.InScene("logIn");
 		Assert.Equal("Me", socialMediaManager.Username);
