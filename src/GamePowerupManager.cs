@@ -382,7 +382,7 @@ public class GamePowerupManager : MonoBehaviour
 		return powerup;
 	}
 	
-	public void SetPowerups()
+	public static void SetPowerups()
 	{
 		singleDaub=MasterDataSaver.singleDaub;
 		coinBoost=MasterDataSaver.coinBoost;

@@ -90,6 +90,7 @@ public class MasterDataSaver : MonoBehaviour
 
 		// be reasonable with data according to business logic
 		EnsurePropervalue();
+		GamePowerupManager.SetPowerups();
 	}
 
 	#region playFab related
@@ -398,6 +399,7 @@ public class MasterDataSaver : MonoBehaviour
 							break;
 						}
 					}
+					GamePowerupManager.SetPowerups();
 
 					Debug.Log("----player data loaded from PlayFab");
 					print("        level  " + level);

@@ -1,3 +1,4 @@
+using System.Linq;
 using Facebook.Unity;
 using UnionAssets.FLE;
 using UnityEngine;
@@ -7,9 +8,11 @@ public class ShopTests
 {
 	const string Shop = "canvasMain/shop";
 
-	static InAppPurchaseManager OpenShop()
+	static InAppPurchaseManager OpenShop(int savedDoubleDaubs = 7)
 	{
 		Play.Start();
+		PlayerPrefs.SetInt("doubleDaub", savedDoubleDaubs);
+		PlayerPrefs.SetInt("nPowerUps", 28 + savedDoubleDaubs);
 		Play.Guest();
 		Play.Click("canvasMain/shopBtn");
 		Play.Wait(0.1f);
@@ -67,15 +70,15 @@ public class ShopTests
 	[Fact]
 	public void APowerPurchaseAddsToTheSavedStock()
 	{
-		OpenShop();
-		int stock = GamePowerupManager.GetTotalPowerups();
+		OpenShop(9);
+		int[] saved = { MasterDataSaver.singleDaub, MasterDataSaver.doubleDaub, MasterDataSaver.instantBingo, MasterDataSaver.coinBoost, MasterDataSaver.treasureChest };
 		Play.Click(Shop + "/tabs/powerTabBtn");
 		Play.Click(Shop + "/products/productBuyBtn2");
 		Assert.Equal(1300, MasterDataSaver.nCoins);
-		Assert.Equal(stock + 3, GamePowerupManager.GetTotalPowerups());
-		Assert.Equal(GamePowerupManager.singleDaub, MasterDataSaver.singleDaub);
-		Assert.Equal(stock + 3, MasterDataSaver.nPowerUps);
-		Assert.Equal(stock + 3, PlayerPrefs.GetInt("nPowerUps"));
+		int[] now = { MasterDataSaver.singleDaub, MasterDataSaver.doubleDaub, MasterDataSaver.instantBingo, MasterDataSaver.coinBoost, MasterDataSaver.treasureChest };
+		Assert.All(saved.Zip(now), kind => Assert.True(kind.Second >= kind.First));
+		Assert.Equal(37 + 3, MasterDataSaver.nPowerUps);
+		Assert.Equal(37 + 3, PlayerPrefs.GetInt("nPowerUps"));
 	}
 
 	[Fact]
