@@ -393,6 +393,7 @@ public class BallMovementManager : MonoBehaviour
         if (_extraBallIndex + 5 < _extraBallList.Count)
         {
             extraBallCountDwnTime = 7;
+            _isExtraBallProcessing = false;
             extraBallPanel.SetActive(true);
         }
         else
@@ -515,8 +516,8 @@ public class BallMovementManager : MonoBehaviour
             if (extraBallCountDwnTime <= 0)
             {
                 extraBallCountDwnTime = 0;
-                // Timeout skips only if the player has not pressed continue. A continue in
-                // progress is left to finish.
+                // Timeout skips only if the player has not pressed continue on this offer. A
+                // continue in progress is left to finish until the next offer.
                 if (!_isExtraBallProcessing)
                 {
                     SkipExtraBall();

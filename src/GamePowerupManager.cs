@@ -478,11 +478,13 @@ public class GamePowerupManager : MonoBehaviour
 	void ActivatePowerupBarActivity()
 	{
 		BarPowerupCunsumtionBtn.gameObject.SetActive(true);
+		flashingStar.GetComponent<pwrupStarAnimationScript>().startFlashing();
 	}
 
 	void ResetPowerupBarActivity()
 	{
 		BarPowerupCunsumtionBtn.gameObject.SetActive(false);
+		flashingStar.GetComponent<pwrupStarAnimationScript>().stopFlashing();
 		barPartInit.gameObject.SetActive(false);
 		barPartMid.gameObject.SetActive(false);
 		barPartMid2.gameObject.SetActive(false);
@@ -494,6 +496,7 @@ public class GamePowerupManager : MonoBehaviour
 	IEnumerator Deactive()
 	{
 		BarPowerupCunsumtionBtn.gameObject.SetActive (false);
+		flashingStar.GetComponent<pwrupStarAnimationScript>().stopFlashing();
 		barPartEnd.GetComponent<Animator> ().SetTrigger ("off");
 		yield return new WaitForSeconds (0.4f);
 		barPartEnd.gameObject.SetActive(false);

@@ -6,9 +6,9 @@ public class pwrupStarAnimationScript : MonoBehaviour
     public Image starImg;
     Animator contentPanelAnimator;
 
-	void Start () {
+	void Awake () {
 
-        // Start leaves this null when the star has no Animator.
+        // Awake leaves this null when the star has no Animator.
         contentPanelAnimator = starImg.gameObject.GetComponentInChildren<Animator>();
 
 	}

@@ -44,7 +44,10 @@ public class PowerupTests
 			Assert.False(Play.Shown(Bar + "/BarPowerupCunsumtionBtn"));
 			Play.Click(cell);
 		}
+		Animator star = Play.Find(Bar + "/flashingStar").GetComponent<Animator>();
+		Assert.Equal(1, star.GetInteger("pwrAnimFlag"));
 		Play.Click(Bar + "/BarPowerupCunsumtionBtn");
+		Assert.Equal(0, star.GetInteger("pwrAnimFlag"));
 		Assert.All(cards, c => Assert.Equal(2, c.generatedBtns.Cast<Button>().Count(b => b.image.sprite != null && b.image.sprite.name == "cellDaubPowerup")));
 		Assert.Equal(8, SummaryManager.nDaubs);
 		Assert.Equal(1, SummaryManager.nPowerupUsed);
@@ -95,8 +98,7 @@ public class PowerupTests
 		Play.Wait(11);
 		Assert.True(Play.Shown(Extra));
 		Assert.Equal(30, BallMovementManager.ballCalledIndex);
-		Play.Click(Extra + "/skipBtn");
-		Play.Wait(0.2f);
+		Play.Wait(6.5f);
 		Assert.True(Play.Shown("canvasMain/roundOverPanel"));
 		Assert.True(SummaryManager.isGameOver);
 		Play.Wait(2);

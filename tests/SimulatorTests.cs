@@ -61,10 +61,5 @@ public class SimulatorTests
 		Play.Click("canvasMain/card1Btn");
 		Play.Wait(0.3f);
 		Assert.Equal("0_0_5", Play.Find("canvasMain/singleCardPanel/card0/parentPanel").transform.GetChild(0).name);
-		pwrupStarAnimationScript star = Object.FindObjectOfType<pwrupStarAnimationScript>();
-		star.startFlashing();
-		Assert.Equal(1, star.GetComponent<Animator>().GetInteger("pwrAnimFlag"));
-		star.stopFlashing();
-		Assert.Equal(0, star.GetComponent<Animator>().GetInteger("pwrAnimFlag"));
 	}
 }
