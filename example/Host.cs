@@ -55,7 +55,7 @@ public static class Host
 		}
 	}
 
-	/// <summary>The scene's name, then each active object with a Text, Button or sprite, and the OnGUI buttons.</summary>
+	/// <summary>The scene's name, then each active object with a Text, Button, sprite or Slider, and the OnGUI buttons.</summary>
 	public static string Show()
 	{
 		var screen = new StringBuilder("scene " + Application.loadedLevelName + "\n");
@@ -64,11 +64,13 @@ public static class Host
 			Button button = go.GetComponent<Button>();
 			Text text = go.GetComponent<Text>();
 			Image image = go.GetComponent<Image>();
-			if (button == null && text == null && (image == null || image.sprite == null)) continue;
+			Slider slider = go.GetComponent<Slider>();
+			if (button == null && text == null && (image == null || image.sprite == null) && slider == null) continue;
 			screen.Append("  " + PathOf(go));
 			if (button != null) screen.Append(button.interactable ? " [button]" : " [button, disabled]");
 			if (text != null) screen.Append(" \"" + text.text + "\"");
 			if (image != null && image.sprite != null) screen.Append(" <" + image.sprite.name + ">");
+			if (slider != null) screen.Append(" [slider " + slider.value + ", min " + slider.minValue + ", max " + slider.maxValue + "]");
 			screen.Append("\n");
 		}
 		foreach (string label in GUI.Buttons) screen.Append("  [gui] " + label + "\n");

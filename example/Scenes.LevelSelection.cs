@@ -75,7 +75,9 @@ public static partial class Scenes
 		Ui.Button("playRoomBtn", popUp.transform, "Play this room", book.loadCardSelectionScene);
 		Ui.Button("resetBtn", popUp.transform, "Reset collection", book.ResetCollection);
 		Ui.Button("demoBtn", popUp.transform, "Demo collection", book.SetDemoCollection);
-		Text completedRooms = Ui.Label("completedRooms", canvas, string.Empty);
+		// The completed-rooms text counts the levels, which the scroll's Awake sets only after the scene is built.
+		ScrollSystem4LevelUnlock.levels = scroll.rooms;
+		Text completedRooms = Ui.Label("completedRooms", canvas, collectionPopUpScript.GetRoomCompletedCollectionText());
 		Ui.Button("collectionBtn", canvas, "Collection book", () =>
 		{
 			popUp.SetActive(true);

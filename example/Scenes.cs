@@ -47,11 +47,13 @@ public static partial class Scenes
 		login.fbLoginBtn = Ui.Button("fbLoginBtn", canvas, "Log in with Facebook", login.OnClickFbLoginBtn);
 		login.guestLoginBtn = Ui.Button("guestLoginBtn", canvas, "Play as guest", login.OnClickGuestLoginBtn);
 		Ui.Button("simulatorBtn", canvas, "Start simulation", () => Object.FindObjectOfType<simulatorScript>().part1_startSimulationAsGuest());
-		Ui.Button("dialogueBtn", canvas, "Story dialogue", () => storyDataHandler.univesalStoryHandlerObj.showDialoguePanelFromServerPhpLine(0));
+		int line = 0;
+		Ui.Button("dialogueBtn", canvas, "Story dialogue", () => storyDataHandler.univesalStoryHandlerObj.showDialoguePanelFromServerPhpLine(line++));
 
 		var loading = Ui.Add<LoadingGuiManager>("LoadingGuiManager", canvas);
 		loading.storyUi = Ui.Hidden("storyPanel", canvas);
 		Ui.Label("Text", loading.storyUi.transform, string.Empty);
 		Ui.Button("storyBtn", canvas, "Our story", () => loading.LoadStoryData(0));
+		Ui.Button("storyBtn2", canvas, "Our story, part 2", () => loading.LoadStoryData(1));
 	}
 }

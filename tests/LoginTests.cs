@@ -21,7 +21,8 @@ public class LoginTests
 	[Fact]
 	public void GuestLoginUploadsANewAccountAndDownloadsAnExistingOne()
 	{
-		Play.Start();
+		string folder = Play.NewFolder();
+		Play.Start(folder);
 		MasterDataSaver.nGems = 123;
 		Button guest = Play.Find("canvasMain/guestLoginBtn").GetComponent<Button>();
 		Play.Click("canvasMain/guestLoginBtn");
@@ -33,7 +34,8 @@ public class LoginTests
 		Assert.Equal(27, CloudData().Count);
 		Assert.Equal("123", CloudData()["nGems"]);
 
-		Play.Start(keepAccounts: true);
+		Play.Start(folder);
+		MasterDataSaver.nGems = 0;
 		Play.Guest();
 		Assert.Contains("(existing account)", Play.Log);
 		Assert.Equal(123, MasterDataSaver.nGems);
@@ -92,7 +94,7 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void AnUnreachableDeviceShowsTheNoInternetPopupUntilRetryFindsTheNetwork()
+	public void AnUnreachableDeviceShowsTheNoInternetPopupAndAPingWithNoAnswerTimesOut()
 	{
 		Play.Start();
 		Application.internetReachability = NetworkReachability.NotReachable;
@@ -102,10 +104,14 @@ public class LoginTests
 
 		Play.Click("canvasMain/internetDetectorPopUp/NoInternetPopup/retrybtn");
 		Assert.True(Play.Shown("canvasMain/internetDetectorPopUp"));
+		// This machine's loopback broadcast: the echo never leaves the machine and gets no answer.
+		masterSdkClass.univesalMasterObj.pingAddress = "127.255.255.255";
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Play.Click("canvasMain/internetDetectorPopUp/NoInternetPopup/retrybtn");
+		Assert.False(Play.Shown("canvasMain/internetDetectorPopUp/NoInternetPopup/retrybtn"));
 		Play.Wait(2.5f);
-		Assert.False(Play.Shown("canvasMain/internetDetectorPopUp"));
+		Assert.Contains("Time out. try Again Plz ", Play.Log);
+		Assert.True(Play.Shown("canvasMain/internetDetectorPopUp/NoInternetPopup/retrybtn"));
 
 		Application.internetReachability = NetworkReachability.NotReachable;
 		masterSdkClass.univesalMasterObj.OnBtnPressEvent("Event_test", "1");

@@ -17,7 +17,7 @@ public static class Play
 	public static string NewFolder() { return Directory.CreateTempSubdirectory("bingo").FullName; }
 
 	/// <summary>A new run of the program: the engine, the game's statics and the servers as a fresh start finds them.</summary>
-	public static void Start(string folder = null, bool keepAccounts = false)
+	public static void Start(string folder = null)
 	{
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", folder ?? NewFolder());
 		Environment.SetEnvironmentVariable("FACEBOOK_TEST_USER", null);
@@ -26,7 +26,6 @@ public static class Play
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		MasterDataSaver.resetAllDataToDefaultValue();
 		MasterDataSaver.isPlayFabLoggedIn = false;
-		if (!keepAccounts) PlayFabClientAPI.ForgetAccounts();
 		if (FB.IsLoggedIn) FB.LogOut();
 		FB.Canvas.AnswerPaid = false;
 		UnionAssets.FLE.UM_InAppPurchaseManager.AnswerPaid = false;

@@ -1,8 +1,12 @@
-// Stand-in for the PlayFab client SDK (a game server): accounts are kept in memory, one per
-// custom id or Facebook token. The first login of a key makes the account (NewlyCreated), later
-// logins find it; user data merges into the logged-in account. Callbacks run synchronously.
+// Stand-in for the PlayFab client SDK (a game server): accounts are kept, one per custom id or
+// Facebook token, in a file under Application.persistentDataPath (written when an account or its
+// data changes, read at first use), so they outlive a run. The first login of a key makes the
+// account (NewlyCreated), later logins find it; user data merges into the logged-in account.
+// Callbacks run synchronously.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 using PlayFab.ClientModels;
 
 namespace PlayFab
@@ -33,24 +37,26 @@ namespace PlayFab
 	{
 		class Account
 		{
-			public string PlayFabId;
-			public Dictionary<string, string> Data = new Dictionary<string, string>();
+			public string PlayFabId { get; set; }
+			public Dictionary<string, string> Data { get; set; } = new Dictionary<string, string>();
 		}
 
-		static readonly object gate = new object();
-		static Dictionary<string, Account> accountsByKey = new Dictionary<string, Account>();
+		static string file;
+		static Dictionary<string, Account> accountsByKey;
 		static Account loggedIn;
-		static int nextId = 1;
 
-		/// <summary>Forgets every account and the login (for tests).</summary>
-		public static void ForgetAccounts()
+		static string AccountsFile { get { return Path.Combine(UnityEngine.Application.persistentDataPath, "PlayFabAccounts.json"); } }
+
+		/// <summary>Reads the accounts kept in the saved-data folder, at first use of that folder.</summary>
+		static void Load()
 		{
-			lock (gate)
-			{
-				accountsByKey.Clear();
-				loggedIn = null;
-			}
+			if (file == AccountsFile) return;
+			file = AccountsFile;
+			accountsByKey = File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, Account>>(File.ReadAllText(file)) : new Dictionary<string, Account>();
+			loggedIn = null;
 		}
+
+		static void Keep() { File.WriteAllText(file, JsonSerializer.Serialize(accountsByKey)); }
 
 		public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> onSuccess, Action<PlayFabError> onError)
 		{
@@ -72,19 +78,18 @@ namespace PlayFab
 				return;
 			}
 			LoginResult result = new LoginResult();
-			lock (gate)
+			Load();
+			Account account;
+			if (!accountsByKey.TryGetValue(kind + key, out account))
 			{
-				Account account;
-				if (!accountsByKey.TryGetValue(kind + key, out account))
-				{
-					account = new Account();
-					account.PlayFabId = (nextId++).ToString("X8") + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
-					accountsByKey[kind + key] = account;
-					result.NewlyCreated = true;
-				}
-				loggedIn = account;
-				result.PlayFabId = account.PlayFabId;
+				account = new Account();
+				account.PlayFabId = (accountsByKey.Count + 1).ToString("X8") + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+				accountsByKey[kind + key] = account;
+				result.NewlyCreated = true;
+				Keep();
 			}
+			loggedIn = account;
+			result.PlayFabId = account.PlayFabId;
 			if (onSuccess != null)
 				onSuccess(result);
 		}
@@ -92,13 +97,13 @@ namespace PlayFab
 		public static void UpdateUserData(UpdateUserDataRequest request, Action<UpdateUserDataResult> onSuccess, Action<PlayFabError> onError)
 		{
 			UnityEngine.Debug.Log("PlayFab: UpdateUserData");
-			bool known;
-			lock (gate)
+			Load();
+			bool known = loggedIn != null;
+			if (known && request != null && request.Data != null)
 			{
-				known = loggedIn != null;
-				if (known && request != null && request.Data != null)
-					foreach (KeyValuePair<string, string> pair in request.Data)
-						loggedIn.Data[pair.Key] = pair.Value;
+				foreach (KeyValuePair<string, string> pair in request.Data)
+					loggedIn.Data[pair.Key] = pair.Value;
+				Keep();
 			}
 			if (!known)
 				Fail(onError, "Not logged in.");
@@ -111,15 +116,12 @@ namespace PlayFab
 			UnityEngine.Debug.Log("PlayFab: GetUserData");
 			GetUserDataResult result = new GetUserDataResult();
 			result.Data = new Dictionary<string, UserDataRecord>();
-			bool known;
-			lock (gate)
-			{
-				known = loggedIn != null;
-				if (known)
-					foreach (KeyValuePair<string, string> pair in loggedIn.Data)
-						if (request == null || request.Keys == null || request.Keys.Contains(pair.Key))
-							result.Data[pair.Key] = new UserDataRecord { Value = pair.Value };
-			}
+			Load();
+			bool known = loggedIn != null;
+			if (known)
+				foreach (KeyValuePair<string, string> pair in loggedIn.Data)
+					if (request == null || request.Keys == null || request.Keys.Contains(pair.Key))
+						result.Data[pair.Key] = new UserDataRecord { Value = pair.Value };
 			if (!known)
 				Fail(onError, "Not logged in.");
 			else if (onSuccess != null)

@@ -33,8 +33,9 @@ namespace UnityEngine
 		public static string productName = "Bingo";
 		public static string unityVersion = "stand-in";
 
-		/// <summary>The stand-in device's network; LAN unless a test or the host says otherwise.</summary>
-		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		/// <summary>The stand-in device's network: the environment variable UNITY_INTERNET_REACHABILITY
+		/// (e.g. NotReachable) when set, else LAN.</summary>
+		public static NetworkReachability internetReachability = Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_INTERNET_REACHABILITY"), out NetworkReachability reachability) ? reachability : NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		/// <summary>The folder of saved data: the environment variable UNITY_PERSISTENT_DATA_PATH when set,
 		/// else a folder beside the program.</summary>
@@ -178,26 +179,16 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A real ICMP echo; done once answered or failed.</summary>
+	/// <summary>A real ICMP echo, sent without holding the frame; done only once the answer has come.</summary>
 	public sealed class Ping
 	{
-		public readonly string ip;
-		public int time = -1;
 		public bool isDone { get; private set; }
 
 		public Ping(string address)
 		{
-			ip = address;
-			try
-			{
-				using (var ping = new System.Net.NetworkInformation.Ping())
-				{
-					var reply = ping.Send(address, 1000);
-					if (reply.Status == System.Net.NetworkInformation.IPStatus.Success) time = (int)reply.RoundtripTime;
-				}
-			}
-			catch (Exception) { }
-			isDone = true;
+			var ping = new System.Net.NetworkInformation.Ping();
+			try { ping.SendPingAsync(address, 1000).ContinueWith(t => { isDone = t.IsCompletedSuccessfully && t.Result.Status == System.Net.NetworkInformation.IPStatus.Success; ping.Dispose(); }); }
+			catch (Exception) { ping.Dispose(); }
 		}
 	}
 
