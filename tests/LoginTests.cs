@@ -35,6 +35,7 @@ public class LoginTests
 		Assert.Equal("123", CloudData()["nGems"]);
 
 		Play.Start(folder);
+		Play.Wait(0.1f);
 		MasterDataSaver.nGems = 0;
 		Play.Guest();
 		Assert.Contains("(existing account)", Play.Log);
