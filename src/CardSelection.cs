@@ -11,7 +11,7 @@ public class CardSelection : MonoBehaviour
 	public void OnClickCardBtn(int nCard)
 	{
 		int unlockedCards = MasterDataSaver.level < 4 ? MasterDataSaver.level : 4;
-		if (nCard < 1 || nCard > unlockedCards)
+		if (nCard > unlockedCards)
 		{
 			print(nCard + " cards are not unlocked yet");
 			return;

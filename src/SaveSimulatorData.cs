@@ -22,7 +22,6 @@ public class SaveSimulatorData
 			+ ", bingoTickets " + MasterDataSaver.nBingoTickets
 			+ ", keys " + MasterDataSaver.nKeys
 			+ ", powerUps " + MasterDataSaver.nPowerUps;
-		Directory.CreateDirectory(Application.persistentDataPath);
 		string path = Path.Combine(Application.persistentDataPath, fileName);
 		File.AppendAllText(path, line + "\n");
 		Debug.Log("scores added to " + path + ": " + line);

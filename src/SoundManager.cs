@@ -14,9 +14,6 @@ public class SoundManager : MonoBehaviour
 
 	public void PlayAudioSfx(AudioClip clip)
 	{
-		if (clip != null)
-		{
-			AudioSource.PlayClipAtPoint(clip, Camera.main.transform.position);
-		}
+		AudioSource.PlayClipAtPoint(clip, Camera.main.transform.position);
 	}
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace Analytics
 {
-	public enum LogLevel { None, CriticalOnly, Debug, All }
+	public enum LogLevel { All }
 
 	public interface IAnalytics
 	{

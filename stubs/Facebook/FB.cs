@@ -38,7 +38,7 @@ namespace Facebook.Unity
 				userName = name;
 				userId = StableId(name);
 				IsLoggedIn = true;
-				AccessToken.CurrentAccessToken = new AccessToken("test-token-" + userId, userId);
+				AccessToken.CurrentAccessToken = new AccessToken("test-token-" + userId);
 				Dictionary<string, object> dictionary = new Dictionary<string, object>();
 				dictionary["user_id"] = userId;
 				dictionary["access_token"] = AccessToken.CurrentAccessToken.TokenString;
@@ -68,9 +68,7 @@ namespace Facebook.Unity
 				result.Error = "Not logged in to Facebook.";
 			else if (path.Contains("/picture"))
 			{
-				result.Texture = new UnityEngine.Texture2D(QueryNumber(path, "width"), QueryNumber(path, "height"));
-				result.ResultDictionary = new Dictionary<string, object>();
-				result.RawResult = "";
+				result.Texture = new UnityEngine.Texture2D(0, 0);
 			}
 			else if (path == "me" || path.StartsWith("me?"))
 			{
@@ -91,20 +89,6 @@ namespace Facebook.Unity
 			return JsonSerializer.Serialize(dictionary, new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
 		}
 
-		/// <summary>A number argument of the query, 50 when absent.</summary>
-		static int QueryNumber(string query, string name)
-		{
-			int mark = query.IndexOf('?');
-			if (mark >= 0)
-				foreach (string part in query.Substring(mark + 1).Split('&'))
-				{
-					int value;
-					if (part.StartsWith(name + "=") && int.TryParse(part.Substring(name.Length + 1), out value) && value > 0)
-						return value;
-				}
-			return 50;
-		}
-
 		/// <summary>The same user id for the same name on every run.</summary>
 		static string StableId(string name)
 		{
@@ -123,18 +107,7 @@ namespace Facebook.Unity
 			{
 				UnityEngine.Debug.Log("Facebook: Canvas.Pay " + product + " x" + quantity + (AnswerPaid ? " (paid)" : " (unpaid)"));
 				FacebookResult result = new FacebookResult();
-				if (AnswerPaid)
-				{
-					Dictionary<string, object> dictionary = new Dictionary<string, object>();
-					dictionary["payment_id"] = "test-payment-" + Guid.NewGuid().ToString("N").Substring(0, 12);
-					dictionary["quantity"] = quantity.ToString();
-					dictionary["status"] = "completed";
-					if (requestId != null)
-						dictionary["request_id"] = requestId;
-					result.ResultDictionary = dictionary;
-					result.RawResult = Json(dictionary);
-				}
-				else
+				if (!AnswerPaid)
 				{
 					result.Cancelled = true;
 					result.Error = "Payment not made: canvas payments are not available here.";

@@ -8,7 +8,7 @@ namespace Facebook.Unity
 	public delegate void HideUnityDelegate(bool isUnityShown);
 	public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET }
 
 	public interface IResult
 	{
@@ -35,11 +35,6 @@ namespace Facebook.Unity
 		public string RawResult { get; set; }
 		public IDictionary<string, object> ResultDictionary { get; set; }
 		public UnityEngine.Texture2D Texture { get; set; }
-
-		public override string ToString()
-		{
-			return "FacebookResult(error: " + Error + ", cancelled: " + Cancelled + ", raw: " + RawResult + ")";
-		}
 	}
 
 	public class AccessToken
@@ -47,23 +42,20 @@ namespace Facebook.Unity
 		public static AccessToken CurrentAccessToken { get; internal set; }
 
 		public string TokenString { get; private set; }
-		public string UserId { get; private set; }
 
-		internal AccessToken(string tokenString, string userId)
+		internal AccessToken(string tokenString)
 		{
 			TokenString = tokenString;
-			UserId = userId;
 		}
 	}
 
 	public static class GraphUtil
 	{
-		public static string GetPictureQuery(string facebookId, int? width = null, int? height = null, string type = null)
+		public static string GetPictureQuery(string facebookId, int? width = null, int? height = null)
 		{
 			List<string> args = new List<string>();
 			if (width != null) args.Add("width=" + width.Value);
 			if (height != null) args.Add("height=" + height.Value);
-			if (!string.IsNullOrEmpty(type)) args.Add("type=" + type);
 			return "/" + facebookId + "/picture" + (args.Count > 0 ? "?" + string.Join("&", args) : "");
 		}
 	}

@@ -9,55 +9,32 @@ using System.Threading;
 
 public static class StoryServer
 {
-	static readonly object gate = new object();
 	static HttpListener listener;
 	static string baseUrl;
 
 	/// <summary>Starts the listener on a free port once; returns its base URL, ending in "/".</summary>
 	public static string Start()
 	{
-		lock (gate)
-		{
-			if (listener != null)
-				return baseUrl;
-			for (int attempt = 0; ; attempt++)
-			{
-				string url = "http://127.0.0.1:" + FreePort() + "/";
-				HttpListener candidate = new HttpListener();
-				candidate.Prefixes.Add(url);
-				try
-				{
-					candidate.Start();
-				}
-				catch (HttpListenerException)
-				{
-					candidate.Close();
-					if (attempt >= 4)
-						throw;
-					continue;
-				}
-				listener = candidate;
-				baseUrl = url;
-				break;
-			}
-			Thread thread = new Thread(Serve);
-			thread.IsBackground = true;
-			thread.Name = "StoryServer";
-			thread.Start(listener);
+		if (listener != null)
 			return baseUrl;
-		}
+		baseUrl = "http://127.0.0.1:" + FreePort() + "/";
+		listener = new HttpListener();
+		listener.Prefixes.Add(baseUrl);
+		listener.Start();
+		Thread thread = new Thread(Serve);
+		thread.IsBackground = true;
+		thread.Name = "StoryServer";
+		thread.Start(listener);
+		return baseUrl;
 	}
 
 	public static void Stop()
 	{
-		lock (gate)
-		{
-			if (listener == null)
-				return;
-			listener.Close();
-			listener = null;
-			baseUrl = null;
-		}
+		if (listener == null)
+			return;
+		listener.Close();
+		listener = null;
+		baseUrl = null;
 	}
 
 	static int FreePort()

@@ -13,7 +13,6 @@ namespace UnityEngine.Events
 		List<UnityAction> listeners = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
 
@@ -48,8 +47,7 @@ namespace UnityEngine.UI
 	public class Selectable : Behaviour
 	{
 		public bool interactable = true;
-		Image _image;
-		public Image image { get { return _image != null ? _image : GetComponent<Image>(); } set { _image = value; } }
+		public Image image { get { return GetComponent<Image>(); } }
 	}
 
 	public class Button : Selectable

@@ -20,7 +20,7 @@ namespace UnityEngine
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum LogType { Error, Log }
 
 	public static class Application
 	{
@@ -63,8 +63,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Application.Write(message == null ? "Null" : message.ToString(), LogType.Log); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Application.Write(message == null ? "Null" : message.ToString(), LogType.Warning); }
 		public static void LogError(object message) { Application.Write("ERROR: " + message, LogType.Error); }
 		public static void LogError(object message, Object context) { LogError(message); }
 	}
@@ -97,7 +95,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Values[key] = value; }
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save() { System.IO.File.WriteAllText(File, JsonSerializer.Serialize(Values)); }
 	}
 
@@ -126,11 +123,10 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public int width, height;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+	public enum AndroidActivityIndicatorStyle { Large }
 
 	public static class Handheld
 	{

@@ -6,13 +6,11 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, int> integers = new Dictionary<string, int>();
-		public string lastTrigger;
-		public int stateHash;
 
-		public void SetTrigger(string name) { lastTrigger = name; }
+		public void SetTrigger(string name) { }
 		public void SetInteger(string name, int value) { integers[name] = value; }
 		public int GetInteger(string name) { return integers.TryGetValue(name, out int v) ? v : 0; }
-		public void Play(int stateNameHash) { stateHash = stateNameHash; }
+		public void Play(int stateNameHash) { }
 		public void StopPlayback() { }
 
 		public static int StringToHash(string name)
@@ -35,7 +33,6 @@ namespace UnityEngine
 		[System.NonSerialized] bool stopped;
 
 		public void Stop() { stopped = true; }
-		public bool IsAlive() { return IsAlive(true); }
 		public bool IsAlive(bool withChildren) { return !stopped && (loop || Time.time - startTime < duration); }
 	}
 }

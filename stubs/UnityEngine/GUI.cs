@@ -29,9 +29,9 @@ namespace UnityEngine
 		internal static void Reset() { drawing = new List<string>(); drawn = new List<string>(); clicked = null; }
 	}
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum FontStyle { Italic, BoldAndItalic }
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft }
 
 	public class GUIStyleState
 	{

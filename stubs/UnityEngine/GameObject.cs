@@ -12,10 +12,6 @@ namespace UnityEngine
 		internal bool keep;
 		string _tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
-		public GameObject(string name) : this(name, new Type[0]) { }
-
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -117,7 +113,6 @@ namespace UnityEngine
 
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public override string name
 		{
@@ -126,9 +121,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 	}
@@ -144,8 +137,8 @@ namespace UnityEngine
 			{
 				if (enabledInternal == value) return;
 				enabledInternal = value;
-				if (gameObject != null && gameObject.activeInHierarchy && awoken)
-					PlayerLoop.Call(this, value ? "OnEnable" : "OnDisable");
+				if (value && gameObject != null && gameObject.activeInHierarchy && awoken)
+					PlayerLoop.Call(this, "OnEnable");
 			}
 		}
 
@@ -156,11 +149,7 @@ namespace UnityEngine
 	{
 		public void Invoke(string methodName, float time) { PlayerLoop.Invoke(this, methodName, time); }
 
-		public void CancelInvoke() { PlayerLoop.CancelInvoke(this); }
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
-
-		public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -31,8 +31,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public override string ToString() { return name; }
-
 		public static void Destroy(Object obj) { PlayerLoop.Destroy(obj, 0f); }
 
 		public static void Destroy(Object obj, float t) { PlayerLoop.Destroy(obj, t); }
@@ -51,8 +49,6 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c) && !c.destroyed && c.gameObject.activeInHierarchy) return c;
 			return null;
 		}
-
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
 		public static Object Instantiate(Object original)
 		{
@@ -154,7 +150,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HeaderAttribute : Attribute
 	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
+		public HeaderAttribute(string header) { }
 	}
 }

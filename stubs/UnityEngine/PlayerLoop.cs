@@ -165,11 +165,7 @@ namespace UnityEngine
 					if (!b.awoken) Awaken(b);
 					else if (b.enabledInternal) Call(b, "OnEnable");
 				}
-				else
-				{
-					if (b.awoken && b.enabledInternal) Call(b, "OnDisable");
-					if (b is MonoBehaviour m) StopCoroutines(m);
-				}
+				else if (b is MonoBehaviour m) StopCoroutines(m);
 			}
 		}
 
@@ -214,8 +210,6 @@ namespace UnityEngine
 		{
 			invocations.Add(new Invocation { target = target, method = method, due = time + delay, order = sequence++ });
 		}
-
-		internal static void CancelInvoke(MonoBehaviour target) { invocations.RemoveAll(i => i.target == target); }
 
 		static void RunInvocations()
 		{
