@@ -46,6 +46,8 @@ public class LoginTests
 		PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = "device", CreateAccount = true }, r => MasterDataSaver.PlayFabId = r.PlayFabId, e => { });
 		MasterDataSaver.isPlayFabLoggedIn = true;
 		MasterDataSaver.SaveUserDataToPlayFab();
+		Assert.Equal(new[] { "Successfully updated --user data--", "Successfully updated --score--", "Successfully updated --collection--", "[device] activity indicator stopped" },
+			Play.Log.Where(l => l.StartsWith("Successfully updated") || l == "[device] activity indicator stopped"));
 		Play.Wait(0.1f);
 		Play.InScene("levelSelectionScene");
 

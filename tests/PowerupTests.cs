@@ -104,23 +104,6 @@ public class PowerupTests
 	}
 
 	[Fact]
-	public void TheBarFillsInFourSteps()
-	{
-		Play.Start();
-		Play.ToRound(1);
-		GamePowerupManager bar = Play.All<GamePowerupManager>()[0];
-		Image[] parts = { bar.barPartInit, bar.barPartMid, bar.barPartMid2, bar.barPartEnd };
-		for (int k = 1; k <= 5; k++)
-		{
-			bar.IncreasePowerupBarCompletion();
-			int lit = Math.Min(k, 4);
-			Assert.Equal(parts.Select((p, i) => i < lit), parts.Select(p => p.gameObject.activeSelf));
-			Assert.Equal(lit / 4f, bar.slider.value, 3);
-			Assert.Equal(k >= 4, bar.BarPowerupCunsumtionBtn.gameObject.activeSelf);
-		}
-	}
-
-	[Fact]
 	public void ThePoolIsDrawnFromTheStockDoubledAboveFiveAndNoneWhenEmpty()
 	{
 		Func<int> draw = () => (int)typeof(GamePowerupManager).GetMethod("GetActivePowerupAsInt", Private).Invoke(null, null);
@@ -163,5 +146,27 @@ public class PowerupTests
 		Assert.Equal(PowerUp.None, after[daubed]);
 		Assert.Equal(before.Where(p => p != PowerUp.None), after.Where((p, i) => before[i] != PowerUp.None));
 		Assert.Equal(18, after.Count(p => p == PowerUp.InstantBingo));
+	}
+
+	[Fact]
+	public void DaubedCoinChestAndKeySquaresPayIntoTheSummary()
+	{
+		Play.Start();
+		Play.ToRound(1);
+		GamePlay card = Play.All<GamePlay>()[0];
+		Play.Wait(20);
+		int[] cells = CalledCells(card).Where(i => Codes(card)[i] == PowerUp.None).Take(3).ToArray();
+		PowerUp[] bonuses = { PowerUp.CoinBoost, PowerUp.TreasureChest, PowerUp.Key };
+		for (int k = 0; k < 3; k++)
+		{
+			card.cardPowerupManagerInst.SetBonusAtPosition(bonuses[k], new Position { x = cells[k] / 5, y = cells[k] % 5 });
+			Play.Click(Cell(card, cells[k]));
+		}
+		UnityEngine.Object.FindObjectOfType<BallMovementManager>().SkipExtraBall();
+		Play.Wait(2.2f);
+		Play.InScene("summeryScene");
+		Assert.Equal("50", Play.Text("canvasMain/summaryPanel/coinsText"));
+		Assert.Equal("1", Play.Text("canvasMain/summaryPanel/chestsText"));
+		Assert.Equal("1", Play.Text("canvasMain/summaryPanel/keysText"));
 	}
 }

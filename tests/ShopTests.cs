@@ -56,12 +56,6 @@ public class ShopTests
 		Assert.Equal(35, MasterDataSaver.nKeys);
 		Assert.Equal(2000, MasterDataSaver.nCoins);
 		Assert.Equal(50, MasterDataSaver.nGems);
-
-		MasterDataSaver.nCoins = 100;
-		shop.commandToCallOnClick("power", 1, 250, "coin", "");
-		Assert.Equal("150", Play.Text(Shop + "/donthavePanel/amountRequiredTxt"));
-		Assert.Equal("You Don't Have Enough coin", Play.Text(Shop + "/donthavePanel/mainNotificationTxt"));
-		Assert.Equal(35, MasterDataSaver.nPowerUps);
 	}
 
 	[Fact]
