@@ -345,6 +345,9 @@ public class MasterDataSaver : MonoBehaviour
 							case "nBingoTickets":
 						nBingoTickets = int.Parse(item.Value.Value);
 							break;
+							case "nKeys":
+						nKeys = int.Parse(item.Value.Value);
+							break;
 							case "nPowerUps":
 						nPowerUps = int.Parse(item.Value.Value);
 							break;

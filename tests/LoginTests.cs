@@ -24,6 +24,7 @@ public class LoginTests
 		string folder = Play.NewFolder();
 		Play.Start(folder);
 		MasterDataSaver.nGems = 123;
+		MasterDataSaver.nKeys = 36;
 		Button guest = Play.Find("canvasMain/guestLoginBtn").GetComponent<Button>();
 		Play.Click("canvasMain/guestLoginBtn");
 		Assert.False(guest.interactable);
@@ -37,9 +38,11 @@ public class LoginTests
 		Play.Start(folder);
 		Play.Wait(0.1f);
 		MasterDataSaver.nGems = 0;
+		MasterDataSaver.nKeys = 0;
 		Play.Guest();
 		Assert.Contains("(existing account)", Play.Log);
 		Assert.Equal(123, MasterDataSaver.nGems);
+		Assert.Equal(36, MasterDataSaver.nKeys);
 	}
 
 	[Fact]
