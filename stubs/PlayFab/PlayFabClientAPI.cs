@@ -98,33 +98,36 @@ namespace PlayFab
 		{
 			UnityEngine.Debug.Log("PlayFab: UpdateUserData");
 			Load();
-			bool known = loggedIn != null;
-			if (known && request != null && request.Data != null)
+			if (loggedIn == null)
+			{
+				Fail(onError, "Not logged in.");
+				return;
+			}
+			if (request != null && request.Data != null)
 			{
 				foreach (KeyValuePair<string, string> pair in request.Data)
 					loggedIn.Data[pair.Key] = pair.Value;
 				Keep();
 			}
-			if (!known)
-				Fail(onError, "Not logged in.");
-			else if (onSuccess != null)
+			if (onSuccess != null)
 				onSuccess(new UpdateUserDataResult());
 		}
 
 		public static void GetUserData(GetUserDataRequest request, Action<GetUserDataResult> onSuccess, Action<PlayFabError> onError)
 		{
 			UnityEngine.Debug.Log("PlayFab: GetUserData");
+			Load();
+			if (loggedIn == null)
+			{
+				Fail(onError, "Not logged in.");
+				return;
+			}
 			GetUserDataResult result = new GetUserDataResult();
 			result.Data = new Dictionary<string, UserDataRecord>();
-			Load();
-			bool known = loggedIn != null;
-			if (known)
-				foreach (KeyValuePair<string, string> pair in loggedIn.Data)
-					if (request == null || request.Keys == null || request.Keys.Contains(pair.Key))
-						result.Data[pair.Key] = new UserDataRecord { Value = pair.Value };
-			if (!known)
-				Fail(onError, "Not logged in.");
-			else if (onSuccess != null)
+			foreach (KeyValuePair<string, string> pair in loggedIn.Data)
+				if (request == null || request.Keys == null || request.Keys.Contains(pair.Key))
+					result.Data[pair.Key] = new UserDataRecord { Value = pair.Value };
+			if (onSuccess != null)
 				onSuccess(result);
 		}
 

@@ -7,12 +7,10 @@ namespace UnionAssets.FLE
 	public class UM_BaseResult
 	{
 		public bool IsSucceeded;
-	}
-
-	public class UM_BillingConnectionResult : UM_BaseResult
-	{
 		public bool isSuccess { get { return IsSucceeded; } }
 	}
+
+	public class UM_BillingConnectionResult : UM_BaseResult { }
 
 	public class UM_InAppProduct
 	{
@@ -21,7 +19,6 @@ namespace UnionAssets.FLE
 
 	public class UM_PurchaseResult : UM_BaseResult
 	{
-		public bool isSuccess { get { return IsSucceeded; } }
 		public UM_InAppProduct product;
 	}
 
