@@ -38,7 +38,7 @@ public static partial class Scenes
 		progress.slider = Ui.Add<Slider>("slider", progress.transform);
 		progress.levelText = Ui.Label("level", progress.transform, string.Empty);
 
-		// The tutorial's own hints: Start hides the play hints; its level button hides the level hints.
+		// The tutorial's own hints: Start hides the play hints; its level button hides the level hints and shows the play hints.
 		var tut = Ui.Add<tutScript4levelSelectionScreen>("tutorial", canvas);
 		tut.playBtn = Ui.Button("playBtn", tut.transform, "Play", tut.OnClickPlayBtn);
 		tut.playBtnIndicationArrow = Ui.Picture("playArrow", tut.transform, "arrow").gameObject;

@@ -384,6 +384,7 @@ public class BallMovementManager : MonoBehaviour
     }
     public void SkipExtraBall()
     {
+        _isExtraBallProcessing = true;
         Invoke("ShowRoundOver", 0.1f);
     }
     void ShowExtraBallPanel()
@@ -516,8 +517,8 @@ public class BallMovementManager : MonoBehaviour
             if (extraBallCountDwnTime <= 0)
             {
                 extraBallCountDwnTime = 0;
-                // Timeout skips only if the player has not pressed continue on this offer. A
-                // continue in progress is left to finish until the next offer.
+                // Timeout skips only if the player has not pressed continue or skip on this offer.
+                // A continue in progress is left to finish until the next offer.
                 if (!_isExtraBallProcessing)
                 {
                     SkipExtraBall();
@@ -535,7 +536,7 @@ public class BallMovementManager : MonoBehaviour
             ball.transform.localScale = Vector3.Lerp(startSize, endSize, fractionOfAnimCompleted);
 
 
-            if (fractionOfAnimCompleted >= 0.9f)
+            if (fractionOfAnimCompleted >= 1f)
             {
                 isSizeLerping = false;
             }
@@ -562,11 +563,12 @@ public class BallMovementManager : MonoBehaviour
             }
 
 
-            // When the move ends, the oldest ball leaves the tracking list and the new ball takes
-            // the last place, so the list keeps six entries.
-            if (fractionOfAnimCompleted >= 0.9f)
+            // When the move ends, the oldest ball is destroyed and leaves the tracking list, and the
+            // new ball takes the last place, so the list keeps six entries.
+            if (fractionOfAnimCompleted >= 1f)
             {
                 isMoveLerping = false;
+                Destroy(ballMoveList[0]);
                 ballMoveList.RemoveAt(0);
                 ballMoveList.Add(ball);
             }

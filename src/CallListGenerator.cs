@@ -78,7 +78,7 @@ public class CallListGenerator : MonoBehaviour
 		int temp;
 		for (int i = 0; i < count; i++)
 		{
-			dest = Random.Range(0, i);			
+			dest = Random.Range(0, i + 1);			
 			temp = list[i];
 			list[i] = list[dest];
 			list[dest] = temp;				

@@ -344,8 +344,9 @@ public class CardPowerupManager : MonoBehaviour
 
 	private void ResetNonBonusDaubedList()
 	{
-		// The lists are appended to, not cleared, so each reset adds another copy of indexes
-		// 0..24.
+		// The lists are cleared first, so each reset holds one copy of indexes 0..24.
+		_nonBonusPosList.Clear();
+		_nonDaubedList.Clear();
 		for (int i = 0; i < 25; i++)
 		{
 			_nonBonusPosList.Add(i);

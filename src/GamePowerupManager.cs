@@ -15,6 +15,7 @@ public class GamePowerupManager : MonoBehaviour
 	public static int doubleXp;
 	
 	private bool isActivePowerupBar;
+	private bool isCompletingPowerupBar;
 	private int powerupCompletion;
 	private PowerUp activePowerup;
 
@@ -129,7 +130,7 @@ public class GamePowerupManager : MonoBehaviour
 	public void InstantPowerupCompletion()
 	{
 		bool isConsume=false;
-		if(!isActivePowerupBar)
+		if(!isActivePowerupBar && !isCompletingPowerupBar)
 		{
 			// Costs instantPowerCost gems, 2 by default; with too few gems the purchase panel
 			// opens and the bar is unchanged.
@@ -148,6 +149,7 @@ public class GamePowerupManager : MonoBehaviour
 
 		if(isConsume)
 		{
+			isCompletingPowerupBar=true;
 			StartCoroutine(CompletePowerBar(powerupCompletion));
 			SummaryManager.nInstantPowerUsed++;
 		}
@@ -163,6 +165,7 @@ public class GamePowerupManager : MonoBehaviour
 			IncreasePowerupBarCompletion();
 			yield return new WaitForSeconds(0.1f);
 		}
+		isCompletingPowerupBar=false;
 	}
 
 	void ActivateAPowerup()

@@ -73,9 +73,9 @@ public class HourlyBonus : MonoBehaviour
 	bool CanActivateBonusNow()
 	{
 		string strDate =MasterDataSaver.bonusConsumeDateTimeAsStr;
-		// The saved time is parsed with the current culture, as written by Convert.ToString when
-		// the bonus is collected.
-		System.DateTime oldDate = System.Convert.ToDateTime(strDate);
+		// The saved time is parsed with the invariant culture, as written by Convert.ToString when
+		// the bonus is collected, so a change of the device's region still reads it.
+		System.DateTime oldDate = System.Convert.ToDateTime(strDate, System.Globalization.CultureInfo.InvariantCulture);
 		System.DateTime newDate = System.DateTime.Now;
 		
 		System.TimeSpan difference = newDate - oldDate;
@@ -105,7 +105,7 @@ public class HourlyBonus : MonoBehaviour
 		bonusPanel.SetActive(false);
 		StartCountDown();
 		MasterDataSaver.nBingoTickets    +=totalBonus;
-		MasterDataSaver.bonusConsumeDateTimeAsStr = System.Convert.ToString(System.DateTime.Now);
+		MasterDataSaver.bonusConsumeDateTimeAsStr = System.Convert.ToString(System.DateTime.Now, System.Globalization.CultureInfo.InvariantCulture);
 		MasterDataSaver.saveDataToPlayerPref();
 		Debug.Log("saving......");
 		masterSdkClass.univesalMasterObj.OnBtnPressEvent("Event_OnDailybonusBtn_Press_2design", totalBonus.ToString());

@@ -224,6 +224,7 @@ public class MasterDataSaver : MonoBehaviour
 				{"doubleDaub", doubleDaub.ToString()},
 				{"instantBingo", instantBingo.ToString()},
 				{"coinBoost", coinBoost.ToString()},
+				{"doubleXp", doubleXp.ToString()},
 				{"treasureChest", treasureChest.ToString()}
 			}
 		};
@@ -253,7 +254,12 @@ public class MasterDataSaver : MonoBehaviour
 				{"room7Collections", room7Collections},
 				{"room8Collections", room8Collections},
 				{"room9Collections", room9Collections},
-				{"room10Collections", room10Collections}
+				{"room10Collections", room10Collections},
+				{"room11Collections", room11Collections},
+				{"room12Collections", room12Collections},
+				{"room13Collections", room13Collections},
+				{"room14Collections", room14Collections},
+				{"room15Collections", room15Collections}
 			}
 		};
 		
@@ -363,6 +369,9 @@ public class MasterDataSaver : MonoBehaviour
 							case "coinBoost":
 						coinBoost = int.Parse(item.Value.Value);
 							break;
+							case "doubleXp":
+						doubleXp = int.Parse(item.Value.Value);
+							break;
 							case "treasureChest":
 						treasureChest = int.Parse(item.Value.Value);
 							break;
@@ -399,6 +408,21 @@ public class MasterDataSaver : MonoBehaviour
 							break;
 							case "room10Collections":
 						room10Collections = item.Value.Value;
+							break;
+							case "room11Collections":
+						room11Collections = item.Value.Value;
+							break;
+							case "room12Collections":
+						room12Collections = item.Value.Value;
+							break;
+							case "room13Collections":
+						room13Collections = item.Value.Value;
+							break;
+							case "room14Collections":
+						room14Collections = item.Value.Value;
+							break;
+							case "room15Collections":
+						room15Collections = item.Value.Value;
 							break;
 						}
 					}
@@ -735,6 +759,11 @@ public class MasterDataSaver : MonoBehaviour
 		room8Collections = RemoveZ(room8Collections);
 		room9Collections = RemoveZ(room9Collections);
 		room10Collections = RemoveZ(room10Collections);
+		room11Collections = RemoveZ(room11Collections);
+		room12Collections = RemoveZ(room12Collections);
+		room13Collections = RemoveZ(room13Collections);
+		room14Collections = RemoveZ(room14Collections);
+		room15Collections = RemoveZ(room15Collections);
 	}
 
 	static string RemoveZ(string s)

@@ -120,7 +120,7 @@ public class NumberGenerator : MonoBehaviour
 		// range.
 		for(int i = 0; i<5; i++){
 			for(int j=0; j<5; j++){
-				int dest = Random.Range(0, j);
+				int dest = Random.Range(0, j + 1);
 				int temp = onBoardList[i,j];
 				onBoardList[i,j] = onBoardList[i, dest];
 				onBoardList[i, dest] = temp;
@@ -192,7 +192,7 @@ public class NumberGenerator : MonoBehaviour
 		int temp;
 		for (int i = 0; i < count; i++)
 		{
-			dest = Random.Range(0, i);			
+			dest = Random.Range(0, i + 1);			
 			temp = list[i];
 			list[i] = list[dest];
 			list[dest] = temp;				

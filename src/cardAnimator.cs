@@ -25,7 +25,7 @@ public class cardAnimator : MonoBehaviour {
 
 		// The step is per frame and not scaled by Time.deltaTime, so turning speed follows the
 		// frame rate.
-		textToScale.transform.rotation = new Quaternion(textToScale.transform.rotation.x, textToScale.transform.rotation.y, textToScale.transform.rotation.z - 0.005f, 0);
+		textToScale.transform.rotation = textToScale.transform.rotation * new Quaternion(0, 0, -0.005f, 1);
 	}
 
 	void StartRotationLerping() {

@@ -31,15 +31,19 @@ public class cardPatternShow : MonoBehaviour {
 	
 	 public void StartPatternSequence()
 	{
+		StopAllCoroutines ();
 		StartCoroutine (Example());
 	}
 
 	/// <summary>
 	/// Each run waits, shows the next frame and starts a fresh copy of itself, so one loop runs
-	/// until the object is disabled; every StartPatternSequence call adds another loop.
+	/// until the object is disabled; StartPatternSequence stops the running loop before it starts
+	/// a new one.
 	/// </summary>
 	IEnumerator Example() {
 		yield return new WaitForSeconds(timeDelay);
+		if (startSprits == null)
+			yield break;
 		currentIndex++;
 		// Wraps to the first sprite, so with 4 sprites the index goes 0,1,2,3,0.
 		if (currentIndex >= startSprits.Length) {
@@ -71,7 +75,7 @@ public class cardPatternShow : MonoBehaviour {
 			startSprits = Resources.LoadAll<Sprite>("Card_Patterns/others");
 			break;
 			
-		// None leaves startSprits unset, and the sequence then reads a null array.
+		// None leaves startSprits unset, and the sequence then ends without showing a frame.
 		case WinningPatternType.None:
 			
 			//winning pattern None

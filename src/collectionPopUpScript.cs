@@ -208,8 +208,7 @@ public class collectionPopUpScript : MonoBehaviour {
 		string collectedItems =string.Empty;
 		
 		int cityId1 = ScrollSystem4LevelUnlock.GetRoomIndex(currentCityName);
-		// Only rooms 1 to 10 are read here; any other room keeps the empty string and shows 0
-		// items.
+		// Rooms 1 to 15 are read here; any other room keeps the empty string and shows 0 items.
 		switch (cityId1 + 1) {
 		case 1:
 			collectedItems = MasterDataSaver.room1Collections;
@@ -240,6 +239,21 @@ public class collectionPopUpScript : MonoBehaviour {
 			break;
 		case 10:
 			collectedItems = MasterDataSaver.room10Collections;
+			break;
+		case 11:
+			collectedItems = MasterDataSaver.room11Collections;
+			break;
+		case 12:
+			collectedItems = MasterDataSaver.room12Collections;
+			break;
+		case 13:
+			collectedItems = MasterDataSaver.room13Collections;
+			break;
+		case 14:
+			collectedItems = MasterDataSaver.room14Collections;
+			break;
+		case 15:
+			collectedItems = MasterDataSaver.room15Collections;
 			break;
 		
 		}
@@ -286,7 +300,7 @@ public class collectionPopUpScript : MonoBehaviour {
 		string collectedItems = string.Empty;
 		int rooms = ScrollSystem4LevelUnlock.levels.Length;
 
-		// Rooms past the tenth are read as empty and so never count as complete.
+		// Rooms past the fifteenth are read as empty and so never count as complete.
 		for (int roomI = 0; roomI < rooms; roomI++) {
 			switch (roomI + 1) {
 			case 1:
@@ -319,6 +333,21 @@ public class collectionPopUpScript : MonoBehaviour {
 			case 10:
 				collectedItems = MasterDataSaver.room10Collections;
 				break;
+			case 11:
+				collectedItems = MasterDataSaver.room11Collections;
+				break;
+			case 12:
+				collectedItems = MasterDataSaver.room12Collections;
+				break;
+			case 13:
+				collectedItems = MasterDataSaver.room13Collections;
+				break;
+			case 14:
+				collectedItems = MasterDataSaver.room14Collections;
+				break;
+			case 15:
+				collectedItems = MasterDataSaver.room15Collections;
+				break;
 			default:
 				collectedItems = string.Empty;
 				break;
@@ -340,8 +369,7 @@ public class collectionPopUpScript : MonoBehaviour {
 
 	public void ResetCollection()
 	{
-		// The loop runs 15 times, but only rooms 1 to 10 have a case, so rooms 11 to 15 keep their
-		// items.
+		// The loop runs 15 times, once for each room.
 		for (int i = 0; i < 15; i++) {
 			switch (i+1) {
 			case 1:
@@ -373,6 +401,21 @@ public class collectionPopUpScript : MonoBehaviour {
 				break;
 			case 10:
 				MasterDataSaver.room10Collections= string.Empty;
+				break;
+			case 11:
+				MasterDataSaver.room11Collections= string.Empty;
+				break;
+			case 12:
+				MasterDataSaver.room12Collections= string.Empty;
+				break;
+			case 13:
+				MasterDataSaver.room13Collections= string.Empty;
+				break;
+			case 14:
+				MasterDataSaver.room14Collections= string.Empty;
+				break;
+			case 15:
+				MasterDataSaver.room15Collections= string.Empty;
 				break;
 				
 			default:  break;
@@ -700,6 +743,21 @@ public class collectionPopUpScript : MonoBehaviour {
 			break;
 		case 10:
 			collectedItems = MasterDataSaver.room10Collections ;
+			break;
+		case 11:
+			collectedItems = MasterDataSaver.room11Collections ;
+			break;
+		case 12:
+			collectedItems = MasterDataSaver.room12Collections ;
+			break;
+		case 13:
+			collectedItems = MasterDataSaver.room13Collections ;
+			break;
+		case 14:
+			collectedItems = MasterDataSaver.room14Collections ;
+			break;
+		case 15:
+			collectedItems = MasterDataSaver.room15Collections ;
 			break;
 
 		}

@@ -15,7 +15,8 @@ public class pwrupStarAnimationScript : MonoBehaviour
 
     public void stopFlashing()
     {
-        contentPanelAnimator.SetInteger("pwrAnimFlag", 0);
+        if (contentPanelAnimator != null)
+            contentPanelAnimator.SetInteger("pwrAnimFlag", 0);
     }
 
     public void startFlashing()

@@ -16,8 +16,7 @@ public class tutScript4levelSelectionScreen : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// ShowPlayActions is only ever called with false here, so the play button, arrow and text
-		// stay hidden.
+		// The play button, arrow and text stay hidden until the level button is clicked.
 		ShowPlayActions(false);
 	}
 	
@@ -26,10 +25,12 @@ public class tutScript4levelSelectionScreen : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Hides the level button, its hint arrow and text, and both scroll arrows together.
+	/// Hides the level button, its hint arrow and text, and both scroll arrows together, and shows
+	/// the play button, its arrow and text.
 	/// </summary>
 	public void OnClickLevelSelection(){
 		ShowLevelSelectionActions(false);
+		ShowPlayActions(true);
 	}
 
 	public void OnClickPlayBtn(){

@@ -25,6 +25,8 @@ public class LoginTests
 		Play.Start(folder);
 		MasterDataSaver.nGems = 123;
 		MasterDataSaver.nKeys = 36;
+		MasterDataSaver.doubleXp = 2;
+		MasterDataSaver.room11Collections = "ab";
 		Button guest = Play.Find("canvasMain/guestLoginBtn").GetComponent<Button>();
 		Play.Click("canvasMain/guestLoginBtn");
 		Assert.False(guest.interactable);
@@ -32,17 +34,21 @@ public class LoginTests
 		Play.Wait(0.2f);
 		Play.InScene("levelSelectionScene");
 		Assert.Contains("(new account)", Play.Log);
-		Assert.Equal(27, CloudData().Count);
+		Assert.Equal(33, CloudData().Count);
 		Assert.Equal("123", CloudData()["nGems"]);
 
 		Play.Start(folder);
 		Play.Wait(0.1f);
 		MasterDataSaver.nGems = 0;
 		MasterDataSaver.nKeys = 0;
+		MasterDataSaver.doubleXp = 0;
+		MasterDataSaver.room11Collections = string.Empty;
 		Play.Guest();
 		Assert.Contains("(existing account)", Play.Log);
 		Assert.Equal(123, MasterDataSaver.nGems);
 		Assert.Equal(36, MasterDataSaver.nKeys);
+		Assert.Equal(2, MasterDataSaver.doubleXp);
+		Assert.Equal("ab", MasterDataSaver.room11Collections);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,7 +14,7 @@ public class RoomTests
 	{
 		Play.Start();
 		MasterDataSaver.level = level;
-		MasterDataSaver.bonusConsumeDateTimeAsStr = Convert.ToString(DateTime.Now.AddMinutes(-minutesSinceBonus));
+		MasterDataSaver.bonusConsumeDateTimeAsStr = Convert.ToString(DateTime.Now.AddMinutes(-minutesSinceBonus), CultureInfo.InvariantCulture);
 		Play.Guest();
 	}
 
@@ -30,6 +31,7 @@ public class RoomTests
 		Play.Click("canvasMain/tutorial/levelBtn");
 		foreach (string hint in new[] { "levelBtn", "leftArrow", "rightArrow", "levelArrow", "levelText" })
 			Assert.False(Play.Shown("canvasMain/tutorial/" + hint));
+		Assert.True(Play.Shown("canvasMain/tutorial/playBtn") && Play.Shown("canvasMain/tutorial/playArrow") && Play.Shown("canvasMain/tutorial/playText"));
 		Play.Click("canvasMain/nextRoomBtn");
 		Assert.Equal("Maplebrook", Play.Text("canvasMain/levelName"));
 		Play.Click("canvasMain/playBtn");
@@ -66,7 +68,7 @@ public class RoomTests
 		Play.Start();
 		MasterDataSaver.room2Collections = Full;
 		MasterDataSaver.room3Collections = Full.Substring(1);
-		MasterDataSaver.bonusConsumeDateTimeAsStr = Convert.ToString(DateTime.Now.AddMinutes(-60));
+		MasterDataSaver.bonusConsumeDateTimeAsStr = Convert.ToString(DateTime.Now.AddMinutes(-60), CultureInfo.InvariantCulture);
 		Play.Guest();
 		Play.Wait(0.1f);
 		const string Panel = "canvasMain/hourlyBonus/bonusPanel";
@@ -75,11 +77,33 @@ public class RoomTests
 		Play.Click(Panel + "/bonusBtn");
 		Assert.Equal(57, MasterDataSaver.nBingoTickets);
 		Assert.False(Play.Shown(Panel));
-		Assert.True(Math.Abs((DateTime.Now - Convert.ToDateTime(PlayerPrefs.GetString("bonusConsumeDateTimeAsStr"))).TotalMinutes) < 1);
+		Assert.True(Math.Abs((DateTime.Now - Convert.ToDateTime(PlayerPrefs.GetString("bonusConsumeDateTimeAsStr"), CultureInfo.InvariantCulture)).TotalMinutes) < 1);
 		Play.Wait(0.1f);
 		Assert.StartsWith("00:59:", Play.Text("canvasMain/hourlyBonus/timer"));
 		Play.Click("canvasMain/addGemsBtn");
 		Assert.Equal(60, MasterDataSaver.nGems);
+	}
+
+	[Fact]
+	public void TheCollectTimeReadsBackAfterTheDevicesRegionChanges()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			string folder = Play.NewFolder();
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Play.Start(folder);
+			Play.Guest();
+			Play.Wait(0.1f);
+			Play.Click("canvasMain/hourlyBonus/bonusPanel/bonusBtn");
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			Play.Start(folder);
+			Play.Wait(0.1f);
+			Play.Guest();
+			Play.Wait(0.1f);
+			Assert.StartsWith("00:59:", Play.Text("canvasMain/hourlyBonus/timer"));
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]
@@ -139,9 +163,10 @@ public class RoomTests
 		Play.Click(Book + "/demoBtn");
 		Assert.Equal(10, Play.Log.Count(l => l.Contains("bingo pattern completes in")));
 		Assert.True(MasterDataSaver.room1Collections.Length > 0 && MasterDataSaver.room10Collections.Length > 0);
+		MasterDataSaver.room11Collections = "ab";
 		MasterDataSaver.saveDataToPlayerPref();
 		Play.Click(Book + "/resetBtn");
-		Assert.Equal(string.Empty, MasterDataSaver.room1Collections + MasterDataSaver.room5Collections + MasterDataSaver.room10Collections);
+		Assert.Equal(string.Empty, MasterDataSaver.room1Collections + MasterDataSaver.room5Collections + MasterDataSaver.room10Collections + MasterDataSaver.room11Collections);
 		Assert.Equal(string.Empty, PlayerPrefs.GetString("room10Collections"));
 	}
 

@@ -120,16 +120,25 @@ public class RoundTests
 	public void TheCallListsSplit1To75AndEachCardKeepsItsLetterGroups()
 	{
 		Play.Start();
+		// A fair shuffle leaves some numbers in place: number n drawn n-th, or a letter group's
+		// only called number still in the first column, where it is dealt before the shuffle.
+		int staysInOrder = 0, staysFirstInGroup = 0;
 		for (int round = 0; round < 20; round++)
 		{
 			CallListGenerator.isCallListMade = false;
 			CallListGenerator.Awake1();
 			Assert.Equal(25, CallListGenerator.GetCallList().Length);
-			Assert.Equal(Enumerable.Range(1, 75), CallListGenerator.GetCallList().Concat(CallListGenerator.GetOffCallList()).OrderBy(x => x));
+			int[] order = CallListGenerator.GetCallList().Concat(CallListGenerator.GetOffCallList()).ToArray();
+			Assert.Equal(Enumerable.Range(1, 75), order.OrderBy(x => x));
+			staysInOrder += Enumerable.Range(0, 75).Count(i => order[i] == i + 1);
 			int[,] b = new NumberGenerator().GetOnBoardList();
 			Assert.All(Enumerable.Range(0, 25), i => Assert.Equal(i / 5, (b[i / 5, i % 5] - 1) / 15));
 			Assert.Equal(24, Cells.Select(i => b[i / 5, i % 5]).Where(x => x >= 1 && x <= 75).Distinct().Count());
+			int[] called = CallListGenerator.GetCallList();
+			staysFirstInGroup += Enumerable.Range(0, 5).Count(g => Enumerable.Range(0, 5).Count(j => called.Contains(b[g, j])) == 1 && called.Contains(b[g, 0]));
 		}
+		Assert.True(staysInOrder > 0);
+		Assert.True(staysFirstInGroup > 0);
 	}
 
 	[Fact]

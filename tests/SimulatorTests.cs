@@ -47,11 +47,13 @@ public class SimulatorTests
 		float turn = room.rotation.z;
 		Play.Wait(0.5f);
 		Assert.True(room.rotation.z < turn);
+		Assert.True(room.rotation.w > 0.9f);
 
 		Play.Click("canvasMain/playBtn");
 		Play.Wait(0.1f);
-		string[] frames = Enumerable.Range(0, 4).Select(i => { Play.Wait(0.2f); return Play.Find("canvasMain/patterns/horizontal").GetComponent<UnityEngine.UI.Image>().sprite?.name; }).ToArray();
-		Assert.True(frames.Distinct().Count() > 1);
+		// One pattern frame every 0.3 s: about ten changes in 3 s.
+		string[] frames = Enumerable.Range(0, 60).Select(i => { Play.Wait(0.05f); return Play.Find("canvasMain/patterns/horizontal").GetComponent<UnityEngine.UI.Image>().sprite?.name; }).ToArray();
+		Assert.InRange(Enumerable.Range(1, 59).Count(i => frames[i] != frames[i - 1]), 8, 10);
 		MultipleCardManager cards = Object.FindObjectOfType<MultipleCardManager>();
 		Play.Click("canvasMain/showCard2Btn");
 		Assert.Equal(16f, cards.card2.transform.localPosition.y);

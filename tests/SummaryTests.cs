@@ -125,6 +125,6 @@ public class SummaryTests
 		Assert.Equal(0, MasterDataSaver.nCoins);
 		Assert.Equal(1, MasterDataSaver.level);
 		Assert.Equal("abz", MasterDataSaver.room2Collections);
-		Assert.Equal("az", MasterDataSaver.room11Collections);
+		Assert.Equal("a", MasterDataSaver.room11Collections);
 	}
 }
