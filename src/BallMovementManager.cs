@@ -76,8 +76,8 @@ public class BallMovementManager : MonoBehaviour
 
     void Start()
     {
-        if (startSprits == null)
-            startSprits = Resources.LoadAll<Sprite>("Balls");
+        if (ballSprites == null)
+            ballSprites = Resources.LoadAll<Sprite>("Balls");
         if (numberSound == null)
             numberSound = Resources.LoadAll<AudioClip>("Sounds/Numbers");
         if (aplphabetSound == null)
@@ -132,27 +132,26 @@ public class BallMovementManager : MonoBehaviour
     /// Marks every button on the card whose label equals the number just drawn. Buttons with empty
     /// labels are skipped.
     /// </summary>
-    void doAutoDubCheckOnCard(GamePlay yy)
+    void doAutoDubCheckOnCard(GamePlay card)
     {
-        Button[] btns = yy.parentPanel.GetComponentsInChildren<Button>();
+        Button[] btns = card.parentPanel.GetComponentsInChildren<Button>();
         if (btns.Length > 0)
         {
             foreach (Button btn in btns)
             {
-                Text tmp = (btn.gameObject.GetComponentsInChildren<Text>())[0];
-                if (tmp.text == string.Empty)
+                Text label = btn.gameObject.GetComponentsInChildren<Text>()[0];
+                if (label.text == string.Empty)
                 {
                     continue;
                 }
                 int parseResult;
-                if (!int.TryParse(tmp.text, out parseResult))
+                if (!int.TryParse(label.text, out parseResult))
                 {
-                    Debug.LogError("failed to parse  " + tmp.text);
+                    Debug.LogError("failed to parse  " + label.text);
                 }
                 else
                 {
-                    int result = int.Parse(tmp.text);
-                    if ((string.Compare("" + result, "" + numbetTogenerate) == 0))
+                    if (parseResult == numbetTogenerate)
                     {
 
                         // Button names are expected as "x?y", with single-digit row and column at
@@ -164,7 +163,7 @@ public class BallMovementManager : MonoBehaviour
                         // daubed here.
                         if ((idxX!=2)||(idxY!=2))
                         {
-                            yy.commandToCallOnClick(btn, idxX, idxY, true);
+                            card.commandToCallOnClick(btn, idxX, idxY, true);
                         }
                         //#### IGNORE THE MIDDLE CELL BEING DAUBED BY AUTO DAUB  #####
                     }
@@ -187,12 +186,11 @@ public class BallMovementManager : MonoBehaviour
         {
             return;
         }
-        string searchBody = globalVarForPlayNumberSound;
         for (int i = 0; i < numberSound.Length; i++)
         {
             string soundName = numberSound[i].name;
 
-            if (soundName == searchBody)
+            if (soundName == globalVarForPlayNumberSound)
             {
                 if (gameAudioMangement.playVoice)
                 {
@@ -240,9 +238,9 @@ public class BallMovementManager : MonoBehaviour
             // Board cells are found by name. The first 75 entries of allNumbers are searched.
             for (int i = 0; i < 75; i++)
             {
-                string RobotName = GameController.allNumbers[i].name;
+                string cellName = GameController.allNumbers[i].name;
 
-                if (RobotName == number)
+                if (cellName == number)
                 {
                     GameController.allNumbers[i].GetComponent<Image>().color = colorToFill;
                     break;
@@ -310,8 +308,6 @@ public class BallMovementManager : MonoBehaviour
         /*show ball start*/
         ball = (GameObject)Instantiate(ballPrefab, spownPosition, parentPanel.transform.rotation);
         ball.transform.SetParent(parentPanel.transform, false);
-        
-        RectTransform ballTransform = ball.GetComponent<RectTransform>();
         
         StartSizeLerping();
         StartMoveLerping();
@@ -470,11 +466,11 @@ public class BallMovementManager : MonoBehaviour
                 aplphabet = "O";
             }
 
-            for (int i = 0; i < startSprits.Length; i++)
+            for (int i = 0; i < ballSprites.Length; i++)
             {
-                string RobotName = startSprits[i].name;
+                string spriteName = ballSprites[i].name;
 
-                if (RobotName == aplphabet)
+                if (spriteName == aplphabet)
                 {
                     ball.name = numbetTogenerate.ToString() + " _ball";
                     Text theText = ball.GetComponentInChildren<Text>();
@@ -483,7 +479,7 @@ public class BallMovementManager : MonoBehaviour
 
                     Image theImage = ball.GetComponentInChildren<Image>();
                     if(theImage)
-                        theImage.sprite = startSprits[i];
+                        theImage.sprite = ballSprites[i];
                     break;
 
                 }
@@ -504,8 +500,8 @@ public class BallMovementManager : MonoBehaviour
                 int count = CardSelection.noOfCardSelected;
                 for (int i = 0; i < AutoDaubManager.toAutoDaub; i++)
                 {
-                    GamePlay yy = cards[--count].gameObject.GetComponent<GamePlay>();
-                    doAutoDubCheckOnCard(yy);
+                    GamePlay card = cards[--count].gameObject.GetComponent<GamePlay>();
+                    doAutoDubCheckOnCard(card);
                 }
             }
         }
@@ -600,7 +596,7 @@ public class BallMovementManager : MonoBehaviour
     public static AudioClip[] aplphabetSound;
     //----------------------END TUT SECTION ----------------
 
-    public static Sprite[] startSprits;   // 1- 15 b, 16 to 30   i , 31 to 45   n, 46 to 60   g same , 61   to 75 o
+    public static Sprite[] ballSprites;   // 1- 15 b, 16 to 30   i , 31 to 45   n, 46 to 60   g same , 61   to 75 o
 
     RectTransform containerRectTransform;
     public AudioClip acBadBingo;

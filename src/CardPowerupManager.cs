@@ -255,12 +255,12 @@ public class CardPowerupManager : MonoBehaviour
 			// last one.
 			if(_nonDaubedList.Count>0)
 			{
-				Position position1=GetAPositionToDaub();
+				Position position=GetAPositionToDaub();
 				// The daub comes before SetBonusAtPosition, so the cell is already -1 and keeps
 				// that code rather than becoming a daub bonus.
-				ProperDaubHappen(position1.x,position1.y);
-				manageOnBoardButton.SetPowerupAtPosition(powerup,position1);
-				SetBonusAtPosition(powerup,position1);
+				ProperDaubHappen(position.x,position.y);
+				manageOnBoardButton.SetPowerupAtPosition(powerup,position);
+				SetBonusAtPosition(powerup,position);
 			}
 			break;
 		case PowerUp.DoubleXp:
@@ -269,55 +269,55 @@ public class CardPowerupManager : MonoBehaviour
 			
 			if(_nonBonusPosList.Count>0)
 			{
-				Position position2=GetAPositionToAddPowerup();
-				manageOnBoardButton.SetPowerupAtPosition(powerup,position2);
-				SetBonusAtPosition(powerup,position2);
+				Position position=GetAPositionToAddPowerup();
+				manageOnBoardButton.SetPowerupAtPosition(powerup,position);
+				SetBonusAtPosition(powerup,position);
 			}
 			if(_nonBonusPosList.Count>0)
 			{
-				Position position3=GetAPositionToAddPowerup();
-				manageOnBoardButton.SetPowerupAtPosition(powerup,position3);
-				SetBonusAtPosition(powerup,position3);
+				Position position=GetAPositionToAddPowerup();
+				manageOnBoardButton.SetPowerupAtPosition(powerup,position);
+				SetBonusAtPosition(powerup,position);
 			}
 			break;
 		case PowerUp.TreasureChest:
 			
 			if(_nonBonusPosList.Count>0)
 			{
-				Position position4=GetAPositionToAddPowerup();
-				manageOnBoardButton.SetPowerupAtPosition(powerup,position4);
-				SetBonusAtPosition(powerup,position4);
+				Position position=GetAPositionToAddPowerup();
+				manageOnBoardButton.SetPowerupAtPosition(powerup,position);
+				SetBonusAtPosition(powerup,position);
 			}
 			if(_nonBonusPosList.Count>0)
 			{
-				Position position5=GetAPositionToAddPowerup();
-				manageOnBoardButton.SetPowerupAtPosition(powerup,position5);
-				SetBonusAtPosition(powerup,position5);
+				Position position=GetAPositionToAddPowerup();
+				manageOnBoardButton.SetPowerupAtPosition(powerup,position);
+				SetBonusAtPosition(powerup,position);
 			}
 			break;
 		case PowerUp.DoubleDaub:
 			if(_nonDaubedList.Count>0)
 			{
-				Position position6=GetAPositionToDaub();
-				ProperDaubHappen(position6.x,position6.y);
-				manageOnBoardButton.SetPowerupAtPosition(powerup,position6);
-				SetBonusAtPosition(powerup,position6);
+				Position position=GetAPositionToDaub();
+				ProperDaubHappen(position.x,position.y);
+				manageOnBoardButton.SetPowerupAtPosition(powerup,position);
+				SetBonusAtPosition(powerup,position);
 
 			}
 			if(_nonDaubedList.Count>0)
 			{
-				Position position7=GetAPositionToDaub();
-				ProperDaubHappen(position7.x,position7.y);
-				manageOnBoardButton.SetPowerupAtPosition(powerup,position7);
-				SetBonusAtPosition(powerup,position7);
+				Position position=GetAPositionToDaub();
+				ProperDaubHappen(position.x,position.y);
+				manageOnBoardButton.SetPowerupAtPosition(powerup,position);
+				SetBonusAtPosition(powerup,position);
 			}
 			break;
 		case PowerUp.InstantBingo:
 			if(_nonBonusPosList.Count>0)
 			{
-				Position position8=GetAPositionToAddPowerup();
-				manageOnBoardButton.SetPowerupAtPosition(powerup,position8);
-				SetBonusAtPosition(powerup,position8);
+				Position position=GetAPositionToAddPowerup();
+				manageOnBoardButton.SetPowerupAtPosition(powerup,position);
+				SetBonusAtPosition(powerup,position);
 			}
 			break;
 		}

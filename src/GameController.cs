@@ -124,10 +124,8 @@ public class GameController : MonoBehaviour
         numberPrefabRcTransform.sizeDelta = new Vector2(parentPanelRcTransform.rect.width / n_columns, parentPanelRcTransform.rect.height / n_rows);
 
         var itemSpawnableWidth = numberPrefabRcTransform.rect.width;
-        var widthFactor = itemSpawnableWidth / numberPrefabRcTransform.rect.width;
 
         var itemSpawnableHeight = numberPrefabRcTransform.rect.height;
-        var heightFactor = itemSpawnableHeight * n_rows;
 
         int line = 0;
 
@@ -162,17 +160,17 @@ public class GameController : MonoBehaviour
 
         // Numbers columns top to bottom: column 0 gets 1..15 (indices 0,5,10..70), column 1 gets
         // 16..30, and so on, so each column holds one letter's range.
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < n_columns; i++)
         {
             var columnSpawnIndex = i;
 
-            for (int j = i; j < 75; j++)
+            for (int j = i; j < n_total; j++)
             {
                 // Only every fifth index from i matches, so the inner loop touches exactly 15
                 // cells per column.
                 if (columnSpawnIndex == j)
                 {
-                    columnSpawnIndex += 5;
+                    columnSpawnIndex += n_columns;
 
                     allNumbers[j].name = string.Empty + lineNo;
 
@@ -242,7 +240,7 @@ public class GameController : MonoBehaviour
         bingoLeftText.text = bingoLeft.ToString();
         // One eighth of the starting bingos, e.g. 40 gives 5; BallCalled spends 1/8, 3/8 and 3/8
         // of them over the last balls.
-        oneOfEightOfBingoLeft = bingoLeft / (float)8;
+        oneOfEightOfBingoLeft = bingoLeft / 8f;
         isTimeDurationListEmpty = false;
 
         players = Random.Range(40, 71);
@@ -312,31 +310,31 @@ public class GameController : MonoBehaviour
 
         if (ballLeft == 15)
         {
-            var timeDivider = (int)oneOfEightOfBingoLeft;
-            var oneOfEightBallleft = 5;
-            SplitTimeDuration(timeDivider, oneOfEightBallleft);
+            var nBingoToLoose = (int)oneOfEightOfBingoLeft;
+            var nBall = 5;
+            SplitTimeDuration(nBingoToLoose, nBall);
         }
 
         if (ballLeft == 10)
         {
-            var timeDivider = (int)(oneOfEightOfBingoLeft * 3);
-            var oneOfEightBallleft = 5;
-            SplitTimeDuration(timeDivider, oneOfEightBallleft);
+            var nBingoToLoose = (int)(oneOfEightOfBingoLeft * 3);
+            var nBall = 5;
+            SplitTimeDuration(nBingoToLoose, nBall);
         }
 
         if (ballLeft == 5)
         {
-            var timeDivider = (int)(oneOfEightOfBingoLeft * 3);
-            var oneOfEightBallleft = 3;
-            SplitTimeDuration(timeDivider, oneOfEightBallleft);
+            var nBingoToLoose = (int)(oneOfEightOfBingoLeft * 3);
+            var nBall = 3;
+            SplitTimeDuration(nBingoToLoose, nBall);
         }
 
         if (ballLeft == 2)
         {
             // At 2 balls left everything still remaining is spread over the last two calls.
-            var timeDivider = bingoLeft;
-            var oneOfEightBallleft = 2;
-            SplitTimeDuration(timeDivider, oneOfEightBallleft);
+            var nBingoToLoose = bingoLeft;
+            var nBall = 2;
+            SplitTimeDuration(nBingoToLoose, nBall);
         }
     }
 

@@ -238,7 +238,7 @@ public class GamePlay : MonoBehaviour
         }
     }
 
-    public void commandToCallOnClick(Button a, int row, int column, bool isAutoDubbing = false)
+    public void commandToCallOnClick(Button btn, int row, int column, bool isAutoDubbing = false)
     {
         // A cell already daubed correctly is ignored entirely, with no effect or sound.
         if (resultIns.getValueFromResult(row, column))
@@ -247,13 +247,13 @@ public class GamePlay : MonoBehaviour
                 return;
             }
 
-        var i = a.GetComponent<Image>().sprite;
+        var sprite = btn.GetComponent<Image>().sprite;
 
-        a.GetComponent<Image>().sprite = i;
+        btn.GetComponent<Image>().sprite = sprite;
 
-        Text text = a.GetComponentsInChildren<Text>()[0];
+        Text text = btn.GetComponentsInChildren<Text>()[0];
 
-        posOfButtonClicked = new Vector3(a.transform.position.x, a.transform.position.y, 0);
+        posOfButtonClicked = new Vector3(btn.transform.position.x, btn.transform.position.y, 0);
 
         PowerUp powerup = cardPowerupManagerInst.GetPowerupAtPosition(row, column);
 
@@ -268,13 +268,13 @@ public class GamePlay : MonoBehaviour
             particles4CurrentPressedBonus = particleEffect4ProperDaub;
             effectSoundClip = effectSoundClip4ProperDaub;
 
-            a.gameObject.transform.DOShakeScale(1, 1f, 7, 2);
+            btn.gameObject.transform.DOShakeScale(1, 1f, 7, 2);
 
-            a.GetComponent<Image>().sprite = spriteToSetOnClick;
+            btn.GetComponent<Image>().sprite = spriteToSetOnClick;
 
             // Color components are clamped to 0..1, so 255 gives opaque white.
-            a.GetComponent<Image>().color = new Color(255, 255, 255, 255);
-            a.GetComponent<Animator>().enabled = true;
+            btn.GetComponent<Image>().color = new Color(255, 255, 255, 255);
+            btn.GetComponent<Animator>().enabled = true;
 
             text.color = Color.white;
             text.GetComponent<Outline>().enabled = true;
@@ -317,19 +317,19 @@ public class GamePlay : MonoBehaviour
             effectSoundClip = effectSoundClip4BadDaub;
 
             // the case of unsuccesful dobber
-            a.GetComponent<Image>().color = new Color(255, 255, 255, 255);
+            btn.GetComponent<Image>().color = new Color(255, 255, 255, 255);
 
             // A wrong tap toggles a mark: an unmarked cell gets the daub sprite, a marked one is
             // cleared back to transparent or to its powerup icon.
-            if (a.GetComponent<Image>().sprite != spriteToSetOnClick)
+            if (btn.GetComponent<Image>().sprite != spriteToSetOnClick)
             {
-                a.GetComponent<Image>().color = new Color(255, 255, 255, 255);
-                i = spriteToSetOnClick;
+                btn.GetComponent<Image>().color = new Color(255, 255, 255, 255);
+                sprite = spriteToSetOnClick;
             }
             else
             {
-                i = null;
-                a.GetComponent<Image>().color = new Color(255, 255, 255, 0);
+                sprite = null;
+                btn.GetComponent<Image>().color = new Color(255, 255, 255, 0);
                 particles4CurrentPressedBonus = daubFly;
 
                 if (powerup != PowerUp.None)
@@ -338,23 +338,23 @@ public class GamePlay : MonoBehaviour
                     {
                         case PowerUp.SingleDaub:
                         case PowerUp.DoubleDaub:
-                            i = gamePowerupManagerInst.PowerUpSprite4SingleAndDoubleDaub;
+                            sprite = gamePowerupManagerInst.PowerUpSprite4SingleAndDoubleDaub;
                             break;
                         case PowerUp.CoinBoost:
-                            i = gamePowerupManagerInst.PowerUpSprite4CoinBoost;
+                            sprite = gamePowerupManagerInst.PowerUpSprite4CoinBoost;
                             break;
                         case PowerUp.TreasureChest:
-                            i = gamePowerupManagerInst.PowerUpSprite4TreasureChest;
+                            sprite = gamePowerupManagerInst.PowerUpSprite4TreasureChest;
                             break;
                         case PowerUp.Key:
-                            i = gamePowerupManagerInst.PowerUpSprite4Key;
+                            sprite = gamePowerupManagerInst.PowerUpSprite4Key;
                             break;
                         case PowerUp.InstantBingo:
-                            i = gamePowerupManagerInst.PowerUpSprite4InstantBingo;
+                            sprite = gamePowerupManagerInst.PowerUpSprite4InstantBingo;
                             break;
                     }
 
-                    a.GetComponent<Image>().color = new Color(255, 255, 255, 255);
+                    btn.GetComponent<Image>().color = new Color(255, 255, 255, 255);
                 }
             }
 
@@ -362,7 +362,7 @@ public class GamePlay : MonoBehaviour
             // the branch.
             spawnParticleEffectAndPlayRelatedSound(posOfButtonClicked);
 
-            a.GetComponent<Image>().sprite = i;
+            btn.GetComponent<Image>().sprite = sprite;
         }
     }
 
@@ -400,16 +400,12 @@ public class GamePlay : MonoBehaviour
         loserPanel.GetComponent<countDownTimer4LoserPanel>().StartCountDown();
 
         Vector3 world = new Vector3(leftEyeBall.transform.position.x, leftEyeBall.transform.position.y, 0);
-        Vector3 screen = Camera.main.WorldToScreenPoint(world);
-
-        var txtEffect = (GameObject)Instantiate(eyeEffect, world, Quaternion.identity);
-        txtEffect.SetActive(true);
+        var eyeEffectCopy = (GameObject)Instantiate(eyeEffect, world, Quaternion.identity);
+        eyeEffectCopy.SetActive(true);
 
         world = new Vector3(rightEyeBall.transform.position.x, rightEyeBall.transform.position.y, 0);
-        screen = Camera.main.WorldToScreenPoint(world);
-
-        txtEffect = (GameObject)Instantiate(eyeEffect, world, Quaternion.identity);
-        txtEffect.SetActive(true);
+        eyeEffectCopy = (GameObject)Instantiate(eyeEffect, world, Quaternion.identity);
+        eyeEffectCopy.SetActive(true);
     }
 
     public void onBingo()

@@ -209,8 +209,7 @@ public class GamePowerupManager : MonoBehaviour
 
 	public static int GetTotalPowerups()
 	{
-		int n=singleDaub+doubleDaub+treasureChest+coinBoost+instantBingo;
-		return n;
+		return singleDaub+doubleDaub+treasureChest+coinBoost+instantBingo;
 	}
 
 	static int GetChestOpeningPowerup()
@@ -236,8 +235,7 @@ public class GamePowerupManager : MonoBehaviour
 		PlayerPrefs.SetString("chestOpeningPowerupList",list);
 
 		// Subtracting 48, the code of '0', turns a digit character into 0..9, so '3' gives 3.
-		int selectedChar2=selectedChar-48; //it converting char to int
-		return selectedChar2;
+		return selectedChar-48; //it converting char to int
 	}
 
 	public static void AddAPowerupByOpeningTreasureChest()
@@ -281,9 +279,7 @@ public class GamePowerupManager : MonoBehaviour
 
 		PlayerPrefs.SetString("PurchasingPowerupList",list);
 
-		int selectedChar2=selectedChar-48; //it converting char to int
-
-		return selectedChar2;
+		return selectedChar-48; //it converting char to int
 	}
 
 	public static void AddAPowerupByPurchasing(int number)
@@ -427,7 +423,7 @@ public class GamePowerupManager : MonoBehaviour
 	{
 		Debug.Log(slider.value);
 		// Each of the four steps adds a quarter of maxValue.
-		slider.value += slider.maxValue/4;
+		slider.value += slider.maxValue/nPowerupBarDivision;
 		Debug.Log(slider.value);
 	}
 
@@ -543,9 +539,9 @@ public class GamePowerupManager : MonoBehaviour
 	{
 		if(isCooling)
 		{
-			float crntTime = endTime - Time.time;
-			slider.value = crntTime;
-			if(crntTime <0.05)
+			float timeLeft = endTime - Time.time;
+			slider.value = timeLeft;
+			if(timeLeft <0.05)
 			{
 				StopCooling();
 			}

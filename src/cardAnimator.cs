@@ -3,7 +3,7 @@ using UnityEngine;
 public class cardAnimator : MonoBehaviour {
 
 	public static float timeTakenDuringSizeLerp = 4f;
-	GameObject textToScale;
+	GameObject objectToRotate;
 
 	private float fr;
 
@@ -17,7 +17,7 @@ public class cardAnimator : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		textToScale =this.gameObject;
+		objectToRotate =this.gameObject;
 	}
 	
 	// Update is called once per frame
@@ -25,16 +25,16 @@ public class cardAnimator : MonoBehaviour {
 
 		// The step is per frame and not scaled by Time.deltaTime, so turning speed follows the
 		// frame rate.
-		textToScale.transform.rotation = textToScale.transform.rotation * new Quaternion(0, 0, -0.005f, 1);
+		objectToRotate.transform.rotation = objectToRotate.transform.rotation * new Quaternion(0, 0, -0.005f, 1);
 	}
 
 	void StartRotationLerping() {
 		isSizeLerping = true;
 		timeStartedSizeLerping = Time.time;
 		startSize = this.transform.localRotation;
-		textToScale = this.gameObject;
+		objectToRotate = this.gameObject;
 		float increaseAmount = 0.005f;
-		endSize = new Quaternion (textToScale.transform.rotation.x, textToScale.transform.rotation.y, textToScale.transform.rotation.z - (increaseAmount * multiplier), 0);
+		endSize = new Quaternion (objectToRotate.transform.rotation.x, objectToRotate.transform.rotation.y, objectToRotate.transform.rotation.z - (increaseAmount * multiplier), 0);
 	}
 
 	void FixedUpdate1()
@@ -45,7 +45,7 @@ public class cardAnimator : MonoBehaviour {
 				// Each leg is timed over 2 seconds.
 				float percentageComplete = timeSinceStarted / 2f;
 
-				textToScale.transform.rotation = Quaternion.Lerp(startSize, endSize, percentageComplete);
+				objectToRotate.transform.rotation = Quaternion.Lerp(startSize, endSize, percentageComplete);
 
 				// Restarts at 90%, about 1.8 s in, so each leg stops short of endSize.
 				if (percentageComplete >= .9f)

@@ -12,7 +12,7 @@ public class cardPatternShow : MonoBehaviour {
 
 	public WinningPatternType winPatternType;
 	private Image cardPreview ;
-	private Sprite[] startSprits;
+	private Sprite[] patternSprites;
 	public float timeDelay = 0.3f;
 	private int currentIndex = -1;
 	private Text bingoRemainShower;
@@ -32,7 +32,7 @@ public class cardPatternShow : MonoBehaviour {
 	 public void StartPatternSequence()
 	{
 		StopAllCoroutines ();
-		StartCoroutine (Example());
+		StartCoroutine (ShowNextPattern());
 	}
 
 	/// <summary>
@@ -40,17 +40,17 @@ public class cardPatternShow : MonoBehaviour {
 	/// until the object is disabled; StartPatternSequence stops the running loop before it starts
 	/// a new one.
 	/// </summary>
-	IEnumerator Example() {
+	IEnumerator ShowNextPattern() {
 		yield return new WaitForSeconds(timeDelay);
-		if (startSprits == null)
+		if (patternSprites == null)
 			yield break;
 		currentIndex++;
 		// Wraps to the first sprite, so with 4 sprites the index goes 0,1,2,3,0.
-		if (currentIndex >= startSprits.Length) {
+		if (currentIndex >= patternSprites.Length) {
 			currentIndex = 0;
 		}
-		cardPreview.sprite = startSprits[currentIndex];
-		StartCoroutine (Example ());
+		cardPreview.sprite = patternSprites[currentIndex];
+		StartCoroutine (ShowNextPattern ());
 	}
 
 	
@@ -60,22 +60,22 @@ public class cardPatternShow : MonoBehaviour {
 			
 		case WinningPatternType.Horizontal:
 			//pattern sprite loading
-			startSprits = Resources.LoadAll<Sprite>("Card_Patterns/horizontal");
+			patternSprites = Resources.LoadAll<Sprite>("Card_Patterns/horizontal");
 			break;
 		case WinningPatternType.Vertical:
 			//winning pattern Vertical
-			startSprits = Resources.LoadAll<Sprite>("Card_Patterns/vertical/");
+			patternSprites = Resources.LoadAll<Sprite>("Card_Patterns/vertical/");
 			break;
 		case WinningPatternType.DiagoCorner:
 			//winning pattern diagoCorner
-			startSprits = Resources.LoadAll<Sprite>("Card_Patterns/diagoCorner");
+			patternSprites = Resources.LoadAll<Sprite>("Card_Patterns/diagoCorner");
 			break;
 		case WinningPatternType.other:
 			//winning pattern other
-			startSprits = Resources.LoadAll<Sprite>("Card_Patterns/others");
+			patternSprites = Resources.LoadAll<Sprite>("Card_Patterns/others");
 			break;
 			
-		// None leaves startSprits unset, and the sequence then ends without showing a frame.
+		// None leaves patternSprites unset, and the sequence then ends without showing a frame.
 		case WinningPatternType.None:
 			
 			//winning pattern None
