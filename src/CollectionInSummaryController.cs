@@ -35,11 +35,11 @@ public class CollectionInSummaryController : MonoBehaviour {
 	{
 		for (int i = 0; i < itemsInStr.Length; i++) 
 		{
-			GameObject temp = Instantiate (itemPrefab) as GameObject;
-			temp.name = itemsInStr[i].ToString();
-			temp.transform.FindChild ("Image").GetComponentInChildren<Image> ().sprite = collectionPopUpScript.GetCollectedSprite(itemsInStr[i].ToString());
-			temp.transform.SetParent (parentPanel.gameObject.transform, false);
-			items.Add (temp);
+			GameObject item = Instantiate (itemPrefab) as GameObject;
+			item.name = itemsInStr[i].ToString();
+			item.transform.FindChild ("Image").GetComponentInChildren<Image> ().sprite = collectionPopUpScript.GetCollectedSprite(itemsInStr[i].ToString());
+			item.transform.SetParent (parentPanel.gameObject.transform, false);
+			items.Add (item);
 		}
 	}
 
@@ -54,8 +54,6 @@ public class CollectionInSummaryController : MonoBehaviour {
 			foreach (Transform child in itemsContainer.transform) {
 				if (child.name == items [i].name) {
 
-					GameObject obj = items [i];
-					GameObject child2 = child.gameObject;
 					// collectionImagePos is a shared field read by VanishItem when it starts,
 					// which happens within this call, so each item still gets its own target.
 					collectionImagePos = child.transform;

@@ -50,11 +50,11 @@ public class HourlyBonus : MonoBehaviour
 
 	void SetupBonus()
 	{
-		int hourlyBonusA		=2;
+		int bonusPerRoom		=2;
 		int nCollectedRooms 	=collectionPopUpScript.CompletedRooms();
 		hourlyBonus				= 5;
 		// Each completed room adds 2 tickets; for example, 3 rooms give 5 + 6 = 11.
-		collBonus				= hourlyBonusA*nCollectedRooms;
+		collBonus				= bonusPerRoom*nCollectedRooms;
 		totalBonus				= hourlyBonus+collBonus;
 		if(hourlyBonusText)
 		{
@@ -177,7 +177,7 @@ public class HourlyBonus : MonoBehaviour
 		else 
 		{
 			minRemaining = (int)(countDownDuration/60);
-			secRemaining = (float)((int)countDownDuration%60);
+			secRemaining = (int)countDownDuration%60;
 		}
 
 		if(minRemaining < 10)

@@ -107,7 +107,6 @@ public class InAppPurchaseManager : MonoBehaviour {
     }
     void assignIapPurchasingToScore(string id) {
         int amount=0;
-        int index=-1;
         foreach(ProductInfo pro in productArray) {
             if(pro.type=="gem") {
                 if(pro.SKU4IAP==id) {
@@ -183,9 +182,8 @@ public class InAppPurchaseManager : MonoBehaviour {
         amountRequiredTxt.text=lackOfAmount.ToString();
         string type2Show=transactionItemType;
         GameObject inApppanel=gameObject;
-        GameObject donthavePanel2=donthavePanel;
-        btn4buy.GetComponent<Button>().onClick.RemoveAllListeners();
-        btn4buy.GetComponent<Button>().onClick.AddListener(() => {
+        btn4buy.onClick.RemoveAllListeners();
+        btn4buy.onClick.AddListener(() => {
             commandToCallOnClickFailedBuyPanelBtn(type2Show,inApppanel,donthavePanel);
         });
     }
@@ -344,13 +342,13 @@ public class InAppPurchaseManager : MonoBehaviour {
         }
         for(int i=0;i<productBuyBtns.Length;i++) {
             productBuyBtns[i].gameObject.SetActive(true);
-            string starSpriteNumber=items[i].type+items[i].amount;
-            int sprtiteNumner=getStarSpriteof(starSpriteNumber);
-            if(sprtiteNumner==-1) {
+            string spriteName=items[i].type+items[i].amount;
+            int spriteIndex=getStarSpriteof(spriteName);
+            if(spriteIndex==-1) {
                 productBuyBtns[i].transform.Find("itemBuyingImage").gameObject.GetComponent<Image>().sprite=null;
-                print("please make sure that a sprite nameed as "+starSpriteNumber+" available in resource folder");
+                print("please make sure that a sprite nameed as "+spriteName+" available in resource folder");
             } else {
-                productBuyBtns[i].transform.Find("itemBuyingImage").gameObject.GetComponent<Image>().sprite=iap_Sprits[sprtiteNumner];
+                productBuyBtns[i].transform.Find("itemBuyingImage").gameObject.GetComponent<Image>().sprite=iap_Sprits[spriteIndex];
             }
             productBuyBtns[i].transform.Find("AmountTxt").gameObject.GetComponent<Text>().text=items[i].amount+" "+items[i].type;
             productBuyBtns[i].transform.Find("lowerPanel/priceTxt").gameObject.GetComponent<Text>().text=items[i].priceingAmount+"";
@@ -434,15 +432,15 @@ public class InAppPurchaseManager : MonoBehaviour {
         productIndex++;
     }
     public int getStarSpriteof(string starNumber) {
-        bool val=false;
+        bool found=false;
         int count=0;
         for(;count<iap_Sprits.Length;count++) {
             if(string.Compare(iap_Sprits[count].name,starNumber)==0) {
-                val=true;
+                found=true;
                 break;
             }
         }
-        return val ? count : -1;
+        return found ? count : -1;
     }
 	
      public void PurchaseGems(int amount)

@@ -53,9 +53,6 @@ public class collectionPopUpScript : MonoBehaviour {
 	}
 
 	void Start () {
-		// The new array is replaced at once by the shared names array, so both refer to the same
-		// names.
-		levelsNames4Collection = new string[ScrollSystem4LevelUnlock.levelsNames4use.Length];
 		levelsNames4Collection = ScrollSystem4LevelUnlock.levelsNames4use;
 		currentCityName = ScrollSystem4LevelUnlock.levelName;
 		print("currentCityName: "+currentCityName);
@@ -119,8 +116,7 @@ public class collectionPopUpScript : MonoBehaviour {
 		if (spriteName == null) 
 		{
 			print (spriteName);
-			Sprite test = new Sprite ();
-			return test;
+			return new Sprite ();
 		}
 		if (collectedSprites == null)
 			collectedSprites = Resources.LoadAll<Sprite>("Collection/Collected");
@@ -177,16 +173,16 @@ public class collectionPopUpScript : MonoBehaviour {
 		{
 			for (int k = 0; k < columnCount; k++)
 			{
-				GameObject btn1 = Instantiate(itemPrefab)as GameObject ;
+				GameObject item = Instantiate(itemPrefab)as GameObject ;
 				
-				btn1.transform.SetParent(parentPanel.gameObject.transform);
+				item.transform.SetParent(parentPanel.gameObject.transform);
 				
-				btn1.name = collectionLettersSet[onIndex - 1].ToString();
-				btn1.transform.FindChild("Image").GetComponentInChildren<Image> ().sprite = LoackedCollectionSprites [onIndex - 1];
-				collectionitems [onIndex - 1] = btn1;
+				item.name = collectionLettersSet[onIndex - 1].ToString();
+				item.transform.FindChild("Image").GetComponentInChildren<Image> ().sprite = LoackedCollectionSprites [onIndex - 1];
+				collectionitems [onIndex - 1] = item;
 				onIndex ++;
 				
-				RectTransform rectTransform = btn1.GetComponent<RectTransform>();
+				RectTransform rectTransform = item.GetComponent<RectTransform>();
 				// i sets the column and k the row, so slots fill down each column: 'a' to 'e' make
 				// the first column.
 				float x = -parentRectTransform.rect.width  / 2+ (wPrefab * i);
@@ -207,9 +203,9 @@ public class collectionPopUpScript : MonoBehaviour {
 		
 		string collectedItems =string.Empty;
 		
-		int cityId1 = ScrollSystem4LevelUnlock.GetRoomIndex(currentCityName);
+		int cityId = ScrollSystem4LevelUnlock.GetRoomIndex(currentCityName);
 		// Rooms 1 to 15 are read here; any other room keeps the empty string and shows 0 items.
-		switch (cityId1 + 1) {
+		switch (cityId + 1) {
 		case 1:
 			collectedItems = MasterDataSaver.room1Collections;
 			break;
@@ -465,7 +461,7 @@ public class collectionPopUpScript : MonoBehaviour {
 		// GetACollectionNo returns 26 when nothing was added, which fails this range check.
 		if (itemNumber > -1 && itemNumber < 25) {
 				// Turns an item number back into its letter: 2 gives 'c'.
-				char c = (char)((int)itemNumber  + (int)('a'));
+				char c = (char)(itemNumber + 'a');
 				collThisRound += c.ToString();
 
 			return true;
@@ -502,7 +498,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					 newCharAdded = possibleLettersFromCI[randNoFromPLCL];
 					MasterDataSaver.room1Collections += newCharAdded.ToString();
-					itemNo = ((int)newCharAdded) - ((int)'a');
+					itemNo = newCharAdded - 'a';
 			}
 			else 
 			{
@@ -517,7 +513,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room2Collections += newCharAdded.ToString ();
-					itemNo = ((int)newCharAdded) - ((int)'a');
+					itemNo = newCharAdded - 'a';
 				} else 
 				{
 					print ("You have colleted all Collection items------------------------congratulation----"+roomName);
@@ -533,7 +529,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					newCharAdded = possibleLettersFromCI[randNoFromPLCL];
 					MasterDataSaver.room3Collections += newCharAdded.ToString();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 			} 
 			else 
 			{
@@ -550,7 +546,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					 newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room4Collections += newCharAdded.ToString ();
-					itemNo = ((int)newCharAdded) - ((int)'a');
+					itemNo = newCharAdded - 'a';
 				}
 				break;
 		case 5:
@@ -561,7 +557,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room5Collections += newCharAdded.ToString ();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 				
 				}
 				break;
@@ -573,7 +569,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room6Collections += newCharAdded.ToString ();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 				}
 				break;
 		case 7:
@@ -584,7 +580,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					 newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room7Collections += newCharAdded.ToString ();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 				}
 				break;
 		case 8:
@@ -595,7 +591,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					 newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room8Collections += newCharAdded.ToString ();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 				}
 				break;
 		case 9:
@@ -606,7 +602,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room9Collections += newCharAdded.ToString ();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 				}
 				break;
 		case 10:
@@ -617,7 +613,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room10Collections += newCharAdded.ToString ();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 				}
 				break;
 		case 11:
@@ -628,7 +624,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room11Collections += newCharAdded.ToString ();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 				}
 				break;
 		case 12:
@@ -639,7 +635,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room12Collections += newCharAdded.ToString ();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 				}
 				break;
 		case 13:
@@ -650,7 +646,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room13Collections += newCharAdded.ToString ();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 				}
 				break;
 		case 14:
@@ -661,7 +657,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room14Collections += newCharAdded.ToString ();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 				}
 				break;
 		case 15:
@@ -672,7 +668,7 @@ public class collectionPopUpScript : MonoBehaviour {
 					randNoFromPLCL = Random.Range(0,possibleLettersFromCILength);
 					 newCharAdded = possibleLettersFromCI [randNoFromPLCL];
 					MasterDataSaver.room15Collections += newCharAdded.ToString ();
-				itemNo = ((int)newCharAdded) - ((int)'a');
+				itemNo = newCharAdded - 'a';
 				}
 				break;
 		
@@ -767,7 +763,7 @@ public class collectionPopUpScript : MonoBehaviour {
 		int itemNo;
 
 		for (int i = 0; i <collectedItems.Length; i++) {
-			itemNo = ((int)collectedItems[i]) - ((int)'a');
+			itemNo = collectedItems[i] - 'a';
 			// The letter index becomes row and column: 'h' is 7, giving row 1, column 2.
 			resultItemData.items [Mathf.FloorToInt(itemNo/5), itemNo % 5]= true;
 		}

@@ -22,7 +22,7 @@ public class countDownTimer4LoserPanel : MonoBehaviour {
 			playTime = (int)(Time.time - startTime);
 			// The remainder of 60 makes the count start again after a minute; with 5 seconds the
 			// panel is hidden well before that.
-			seconds = (int)(playTime % 60);
+			seconds = playTime % 60;
 			int countDownNumber = startingNumber - seconds;
 
 			if (countDownNumber > 0) {

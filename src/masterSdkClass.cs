@@ -118,9 +118,9 @@ public class masterSdkClass : MonoBehaviour
 		GameObject[] gObjs = GameObject.FindGameObjectsWithTag("canvasMain");
 
 		if (gObjs.Length > 0) {
-			GameObject	allCanvases = gObjs [0];
-			if (allCanvases) {
-				Transform  noInternet = allCanvases.transform.FindChild("internetDetectorPopUp");
+			GameObject	mainCanvas = gObjs [0];
+			if (mainCanvas) {
+				Transform  noInternet = mainCanvas.transform.FindChild("internetDetectorPopUp");
 
 				if (noInternet) {
 					noInternetPopUp = noInternet.gameObject;

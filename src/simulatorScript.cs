@@ -144,8 +144,8 @@ public class simulatorScript : MonoBehaviour
         GameObject[] gos = GameObject.FindGameObjectsWithTag("canvasMain");
         if (gos.Length > 0)
         {
-            GameObject garg = gos[0];
-            CardSelection cs = garg.GetComponentInChildren<CardSelection>();
+            GameObject canvasMain = gos[0];
+            CardSelection cs = canvasMain.GetComponentInChildren<CardSelection>();
             cs.OnClickCardBtn(GetRandomUnlockedCards());
 
         }
@@ -172,11 +172,11 @@ public class simulatorScript : MonoBehaviour
     IEnumerator part5_summeryScene2()
     {
         yield return new WaitForSeconds(1);
-        SummaryUI sui = (SummaryUI)FindObjectOfType(typeof(SummaryUI));
+        SummaryUI sui = FindObjectOfType<SummaryUI>();
 
-        bool temp = sui.OnClickSummaryContinueBtn();
+        bool isChestShown = sui.OnClickSummaryContinueBtn();
 
-        if (temp)
+        if (isChestShown)
         {
             yield return new WaitForSeconds(1);
             sui.OnClickChestOpenBtn(null);
@@ -267,7 +267,7 @@ public class simulatorScript : MonoBehaviour
     static int curRoomIdx = 0;
     IEnumerator SlideRooms(int roomIndex)
     {
-        ScrollSystem4LevelUnlock ss = (ScrollSystem4LevelUnlock)FindObjectOfType(typeof(ScrollSystem4LevelUnlock));
+        ScrollSystem4LevelUnlock ss = FindObjectOfType<ScrollSystem4LevelUnlock>();
 
         // When no new room has unlocked since the last pass, curRoomIdx already equals roomIndex
         // and the loop is skipped, so play is pressed straight away.

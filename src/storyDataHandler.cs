@@ -37,24 +37,24 @@ public class storyDataHandler : MonoBehaviour
 
 	void Start()
 	{
-		string serverFetchRealtor = storyServerAddress + "StoryDialogues.php?&appName="+Application.productName;
-		print(serverFetchRealtor);
-		StartCoroutine(GetData(serverFetchRealtor));
+		string storyUrl = storyServerAddress + "StoryDialogues.php?&appName="+Application.productName;
+		print(storyUrl);
+		StartCoroutine(GetData(storyUrl));
 	}
 	
 	public IEnumerator GetData (string getter_url)
 	{
-		WWW hs_get = new WWW (getter_url);
-		yield return hs_get;
+		WWW www = new WWW (getter_url);
+		yield return www;
 		
 		// On failure, data holds the error message and no lines are parsed.
-		if (hs_get.error != null) 
+		if (www.error != null) 
 		{
-			print("There was an error getting the high score: " + hs_get.error);
-			data = hs_get.error;
+			print("There was an error getting the high score: " + www.error);
+			data = www.error;
 		}
 		else {
-			data = hs_get.text;
+			data = www.text;
 			processData(data);
 		}
 	}
@@ -65,7 +65,7 @@ public class storyDataHandler : MonoBehaviour
 	/// </summary>
 	void processData(string data){
 
-		string tempStr = (data as string);
+		string tempStr = data;
 		int indexOFEnter;
 		string tempStr2;
 		int cou=0;
