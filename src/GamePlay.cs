@@ -206,16 +206,16 @@ public class GamePlay : MonoBehaviour
         {
             for (int column = 0; column < columnCount; column++)
             {
-                var iTem = tmpArray[i++];
-                Text txt = iTem.GetComponentInChildren<Text>();
+                var item = tmpArray[i++];
+                Text txt = item.GetComponentInChildren<Text>();
                 if (txt)
                 {
                     txt.text =  this.onBoardList [row, column].ToString();
                 }
 
-                iTem.name = row + "_" + column+"_"+txt.text;
+                item.name = row + "_" + column+"_"+txt.text;
 
-                Button btn = iTem.GetComponent<Button>();
+                Button btn = item.GetComponent<Button>();
                 generatedBtns[row, column] = btn;
                 // Copies so each listener captures its own row and column instead of the loop
                 // variables.
